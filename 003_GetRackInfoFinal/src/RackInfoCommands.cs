@@ -13,6 +13,7 @@ using System.Diagnostics.CodeAnalysis;
 using Autodesk.AutoCAD.Internal;
 using System.Drawing;
 using Color = Autodesk.AutoCAD.Colors.Color;
+using Form1 = ChangeFilters.Change_Filters;
 
 namespace GetRackInfoFinal
 {

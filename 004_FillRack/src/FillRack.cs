@@ -17,6 +17,9 @@ using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using System.Net;
 using System.Net.Sockets;
+using Attribute_Add = CreateTerm.AttributeAdd;
+using Error = CreateTerm.ErrorInformation;
+using EnterSerial = ChangeFilters.EnterSerial;
 using System.Windows;
 
 namespace FillRack

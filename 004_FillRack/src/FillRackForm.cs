@@ -19,6 +19,8 @@ using System.Collections;
 using Microsoft.Win32;
 using System.Data.SQLite;
 using System.Net.Sockets;
+using Error = CreateTerm.ErrorInformation;
+using EnterSerial = ChangeFilters.EnterSerial;
 using System.Net;
 
 namespace FillRack

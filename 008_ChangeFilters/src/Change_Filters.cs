@@ -16,6 +16,7 @@ using System.Security.Cryptography;
 using System.Net.Sockets;
 using Microsoft.Win32;
 using System.Net;
+using ErrorForm = CreateTerm.ErrorInformation;
 
 namespace ChangeFilters
 {

@@ -11,6 +11,8 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.Colors;
+using PathFinder;
+using Attribute_Add = CreateTerm.AttributeAdd;
 
 namespace ChangeFilters
 {

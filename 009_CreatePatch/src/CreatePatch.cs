@@ -8,6 +8,8 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Colors;
+using PathFinder;
+using CreateTerm;
 using Exception = Autodesk.AutoCAD.Runtime.Exception;
 using SystemDrawing = System.Drawing;
 using System.Runtime.CompilerServices;

@@ -13,6 +13,8 @@ namespace ElmeDor
     /// </summary>
     public partial class SoftOptions : Window
     {
+        private string Database_local, Device_local, Address_Of_Bases_local;
+
         /// <summary>
         /// Table is accepted but not used here.
         /// </summary>
@@ -20,6 +22,7 @@ namespace ElmeDor
         {
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             InitializeComponent();
+            Database_local = Database; Device_local = Device; Address_Of_Bases_local = Address_Of_Bases;
             FillSoftOptLB(Database, Device, Listbox_SoftOptions, Address_Of_Bases);
         }
 
@@ -53,8 +56,9 @@ namespace ElmeDor
 
         private void Add_SoftOption_BTN_Click(object sender, RoutedEventArgs e)
         {
-            AddSoftOption procedure_process = new AddSoftOption();
+            AddSoftOption procedure_process = new AddSoftOption(Database_local, Device_local, Address_Of_Bases_local);
             procedure_process.ShowDialog();
+            FillSoftOptLB(Database_local, Device_local, Listbox_SoftOptions, Address_Of_Bases_local);
         }
     }
 }

@@ -1,0 +1,19 @@
+// Stand-in for AutoCAD's Autodesk.AutoCAD.Runtime namespace (not AutoCAD itself).
+namespace Autodesk.AutoCAD.Runtime
+{
+    [System.AttributeUsage(System.AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class CommandMethodAttribute : System.Attribute
+    {
+        public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
+        public string GlobalName { get; }
+    }
+
+    public enum ErrorStatus { OK = 0, InvalidInput, KeyNotFound, DuplicateKey, NotOpenForWrite, WasErased, NullObjectId, InvalidSymbolTableName }
+
+    public class Exception : System.Exception
+    {
+        public Exception(ErrorStatus status) : base(status.ToString()) { ErrorStatus = status; }
+        public Exception(ErrorStatus status, string message) : base(message) { ErrorStatus = status; }
+        public ErrorStatus ErrorStatus { get; }
+    }
+}
