@@ -19,6 +19,7 @@ namespace GetSpec
     using FileInfo = System.IO.FileInfo;
     using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
     using Exception = System.Exception;
+    using NotExistedDevices = ChangeFilters.NotExistedDevices;
 
     /// <summary>
     /// Building the equipment specification from drawing blocks into an Excel file
@@ -65,6 +66,7 @@ namespace GetSpec
         /// <summary>
         /// Creates the specification file at the chosen path
         /// </summary>
+        [CommandMethod("GetSpec")]
         public void CreatePath()
         {
             // Сохраняем в файл с указанным именем

@@ -167,8 +167,7 @@ namespace FillRack
         //close the form when user click on add and return that the user made a selection
         private void Add_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.Form.ActiveForm.Close();
-            System.Windows.Forms.Form.ActiveForm.DialogResult = DialogResult.OK;
+            DialogResult = DialogResult.OK;
         }
 
         //set the state of the add button

@@ -215,8 +215,7 @@ namespace CreateTerm
 
         private void Create_BTN_Click(object sender, EventArgs e)
         {
-            Form.ActiveForm.Close();
-            Form.ActiveForm.DialogResult = DialogResult.OK; //IF THE DIALOGRESULT IS OK; THEN THE ALGORITHM IS TO RUN
+            DialogResult = DialogResult.OK; //IF THE DIALOGRESULT IS OK; THEN THE ALGORITHM IS TO RUN
         }
 
         private void NumberOfUnits_TextBox_TextChanged(object sender, EventArgs e)

@@ -38,6 +38,7 @@ namespace ClassLibrary1
         private static int i8 = 0;
         private static string Sysname = "";
 
+        [CommandMethod("SelectObjectsOnscreen")]
         public void SelectObjectsOnscreen()
         {
             String shablonSysname;

@@ -1,0 +1,62 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Xunit;
+using Change_Filters = ChangeFilters.Change_Filters;
+using PatchForm = CreatePatch.PatchForm;
+
+namespace RackTools.Tests
+{
+    public class CableNumberTests
+    {
+        [Theory]
+        [InlineData("22,-6", "52,-6")]
+        [InlineData("52,-6", "22,-6")]
+        public void SelectObjectsOnscreen_numbers_both_ends_of_a_cable_with_its_out_and_in_records(string first, string last)
+        {
+            Cad.Library("Acme", new Cad.Device { Model = "X100", OUTs = @"VideoD:1_SDI(Out" });
+            using (Cad cad = new Cad())
+            {
+                cad.Type("DEVICE", "0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "LOCATION=R1", "IP=10.0.0.1", "POWER=10", "USER=Yes", "");
+                cad.Command("-INSERT");
+                cad.Type("ALL");
+                cad.Command("GETRACKINFO");
+                // CAM1 at 0,0: its output stub ends at 22,-6.
+                cad.Type("0,0");
+                Cad.Ui(() => Cad.Control<Button>(Cad.OpenForm<Change_Filters>(), "Save").PerformClick());
+                // P1 at 60,-4: the left edge of its first port is at 52, its middle at -6.
+                cad.Type("60,-4");
+                Cad.WhenShown<PatchForm>(form =>
+                {
+                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
+                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "1";
+                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
+                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
+                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
+                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
+                });
+                cad.Command("CREATEPATCH");
+                cad.Type(first, "37,-6", last, "");
+                cad.Command("PLINE");
+
+                BlockReference cam1 = cad.ModelSpace<BlockReference>()[1];
+                Polyline cable = cad.ModelSpace<Polyline>().Single();
+                cad.Type("C", "1", "OUT", cam1.Handle.ToString(), cable.Handle.ToString());
+                cad.Command("SELECTOBJECTSONSCREEN");
+
+                // Drawn either way, the cable starts at CAM1 after the command.
+                Assert.Equal(new Point3d(22, -6, 0), cable.StartPoint);
+                var labels = cad.ModelSpace<MText>();
+                Assert.Equal(new[] { new Point3d(26, -4, 0), new Point3d(39, -4, 0) }, labels.Select(m => m.Location));
+                foreach (MText label in labels)
+                {
+                    Assert.Equal("C01", label.Contents);
+                    Assert.Equal(new object[] { "CABLE_NUMBER", "C01", "CAM1|SDI|Out||R1|Acme X100", "P1|RJ45|1A|||Panel" }, label.XData.AsArray().Select(v => v.Value));
+                }
+            }
+        }
+    }
+}

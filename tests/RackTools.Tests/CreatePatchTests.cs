@@ -1,0 +1,54 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Xunit;
+using PatchForm = CreatePatch.PatchForm;
+
+namespace RackTools.Tests
+{
+    public class CreatePatchTests
+    {
+        [Fact]
+        public void CreatePatch_places_one_block_a_port_and_a_cancelled_dialog_adds_only_the_layers()
+        {
+            using (Cad cad = new Cad())
+            {
+                Cad.WhenShown<PatchForm>(form => form.Close());
+                cad.Command("CREATEPATCH");
+                Assert.Empty(cad.ModelSpace<Entity>());
+                using (Transaction tr = cad.Doc.Database.TransactionManager.StartTransaction())
+                    Assert.True(((LayerTable)tr.GetObject(cad.Doc.Database.LayerTableId, OpenMode.ForRead)).Has("PatchDirection"));
+
+                bool disabledWithoutType = false;
+                cad.Type("10,20");
+                Cad.WhenShown<PatchForm>(form =>
+                {
+                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
+                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "3";
+                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
+                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
+                    Button create = Cad.Control<Button>(form, "Create_BTN");
+                    disabledWithoutType = !create.Enabled;
+                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
+                    create.PerformClick();
+                });
+                cad.Command("CREATEPATCH");
+                Assert.True(disabledWithoutType, "Create was enabled without a type");
+
+                var ports = cad.ModelSpace<BlockReference>();
+                Assert.Equal(new[] { "P1_1", "P1_2", "P1_3" }, ports.Select(p => p.Name));
+                for (int i = 0; i < 3; i++)
+                {
+                    var a = Cad.Attributes(ports[i]);
+                    Assert.Equal(("P1", "RJ45", "483", "1", "80"), (a["PATCHNAME"], a["TYPE"], a["PATCHWIDTH"], a["PATCHHEIGHT"], a["PATCHDEPTH"]));
+                    Assert.Equal(new Autodesk.AutoCAD.Geometry.Point3d(10, 20, 0), ports[i].Position);
+                    var texts = Cad.Definition(ports[i]).OfType<MText>();
+                    Assert.Equal(new[] { (i + 1).ToString(), (i + 1).ToString() }, texts.Where(t => t.Layer == "PatchNumber").Select(t => t.Contents));
+                    Assert.Equal(new[] { "A", "B" }, texts.Where(t => t.Layer == "PatchDirection").Select(t => t.Contents));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+using NotExistedDevices = ChangeFilters.NotExistedDevices;
+
+namespace RackTools.Tests
+{
+    public class GetSpecTests
+    {
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Answers the next save dialog (Mono shows it as a form of CommonDialog's):
+        /// types the path and clicks Save, or clicks Cancel for null.</summary>
+        static void Answer(string path) => Cad.Ui(() =>
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().DeclaringType == typeof(CommonDialog));
+                if (f == null) return;
+                timer.Dispose();
+                if (path != null) All(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                All(f).OfType<Button>().Single(b => b.Text == (path == null ? "Cancel" : "Save")).PerformClick();
+            };
+            timer.Start();
+        });
+
+        [Fact]
+        public void GetSpec_writes_devices_racks_panels_and_connectors_to_the_xls_and_lists_unknown_devices()
+        {
+            Cad.Library("Acme", new Cad.Device { Model = "X100", Comment = "Camera" });
+            string path = Path.GetFullPath("spec.xls");
+            File.Delete(path);
+            using (Cad cad = new Cad())
+            {
+                cad.Type("DEVICE", "0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "POWER=10W", "LOCATION=", "IP=", "USER=Yes", "", "DEVICE", "0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=350W", "LOCATION=Studio", "IP=10.0.0.1", "USER=Yes", "");
+                cad.Command("-INSERT");
+                cad.Command("-INSERT");
+                cad.Type("100,0");
+                cad.Command("DRAWRACK");
+                Cad.Ui(() =>
+                {
+                    DrawRack.DrawRack form = Cad.OpenForm<DrawRack.DrawRack>();
+                    Cad.Control<TextBox>(form, "RackName_Textbox").Text = "R1";
+                    Cad.Control<TextBox>(form, "Quantity_Textbox").Text = "42";
+                    Cad.Control<TextBox>(form, "RackDepth_Textbox").Text = "600";
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    Cad.Control<Button>(form, "Front").PerformClick();
+                });
+                cad.Type("200,0");
+                Cad.WhenShown<CreatePatch.PatchForm>(form =>
+                {
+                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
+                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "3";
+                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
+                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
+                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
+                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
+                });
+                cad.Command("CREATEPATCH");
+                cad.Type("300,0");
+                Cad.WhenShown<CreateTerm.CreateTermForm>(form =>
+                {
+                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
+                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
+                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    foreach (string c in new[] { "BNC", "HDMI", "BNC" })
+                    {
+                        Cad.Control<ListBox>(form, "AllConn_Listbox").SelectedItem = c;
+                        Cad.Control<Button>(form, "Add_btn").PerformClick();
+                    }
+                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "T1";
+                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
+                });
+                cad.Command("CREATETERM");
+
+                List<string> unknown = new List<string>();
+                Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => { unknown.AddRange(Cad.Control<ListBox>(f, "NotExistedDevices_listbox").Items.Cast<string>()); f.Close(); }));
+                Answer(path);
+                cad.Command("GETSPEC");
+                Assert.Equal(new[] { "CAM2 - Nobody Z9" }, unknown);
+
+                ISheet sheet;
+                using (FileStream stream = File.OpenRead(path)) sheet = new HSSFWorkbook(stream).GetSheetAt(0);
+                Assert.Equal(new[]
+                {
+                    "Option Type|N|Sysname|Manufacturer|Model|Description|Quantity|Power|Location|IP Address",
+                    "Device|1.0|CAM2|Nobody|Z9|||||",
+                    "Device|2.0|CAM1|Acme|X100|Camera|1|350|Studio|10.0.0.1",
+                    "Rack|3.0|R1|Rack|Rack,Height is 42 units, Depth is 600 mm.||1|||",
+                    "Patch Panel|4.0|P1|Patch Panel|Patch Panel, Size is 3, Depth is 80mm with connectors: RJ45||1|||",
+                    "Term Panel|5.0|T1|Term Panel|Term Panel with connectors: BNC,HDMI,BNC ,Depth is 80mm||1|||",
+                    "Panel Connector||||BNC||2|||",
+                    "Panel Connector||||HDMI||1|||",
+                }, Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => string.Join("|", Enumerable.Range(0, 10).Select(c => sheet.GetRow(r).GetCell(c)?.StringCellValue))));
+            }
+        }
+
+        [Fact]
+        public void GetSpec_cancelled_writes_nothing()
+        {
+            using (Cad cad = new Cad())
+            {
+                string[] before = Directory.GetFiles(".");
+                Answer(null);
+                cad.Command("GETSPEC");
+                Assert.Equal(before, Directory.GetFiles("."));
+            }
+        }
+    }
+}
