@@ -242,8 +242,7 @@ namespace GetSpec
                         if (Description.Equals(""))
                         {
                             // A device missing from the library gets only its Device, N and
-                            // Sysname cells. Its options are dropped, and b and first_massiv_end
-                            // do not move. The next device with row i+1 still lands on the next
+                            // Sysname cells. Its options are dropped, and b does not move. The next device with row i+1 still lands on the next
                             // row.
                             NotExistedDevices_spisok.Add(Sysname + " - " + Manufacturer_from_Model + " " + Model_from_Model);
                             // The option lists must be emptied here as well, because attrBR
@@ -316,11 +315,10 @@ namespace GetSpec
                             // обнуление
                             PurgeList(HardOptions);
                             PurgeList(Options);
-                            // This is the index of the last device found in the library. Later
-                            // sections are placed with it, so a final missing device shifts them
-                            // up by one row per trailing missing device.
-                            first_massiv_end = i;
                         }
+                        // This is the index of the last device row, found in the library or not.
+                        // Later sections are placed after it.
+                        first_massiv_end = i;
                     }
 
                     // список со всеми блоками Rack со всего чертежа
@@ -356,9 +354,8 @@ namespace GetSpec
                         // 10 столбец IP Address
                         sheet.addCell(new Label(0, j_2 + 1 + b + first_massiv_end + 1 - numberFor_position.Count(), "Rack", cf3));
                         // Rack numbers continue after the last device number. first_massiv_end + 1
-                        // is the count of devices only when the last device was found in the
-                        // library; numberFor_position.Count() takes one away for each earlier
-                        // section that had no blocks.
+                        // is the count of devices; numberFor_position.Count() takes one away for
+                        // each earlier section that had no blocks.
                         sheet.addCell(new Label(1, j_2 + 1 + b + first_massiv_end + 1 - numberFor_position.Count(), Convert.ToString(j_2 + 1 + first_massiv_end + 1 - numberFor_position.Count()) + ".0".ToString(), cf3));
                         sheet.addCell(new Label(2, j_2 + 1 + b + first_massiv_end + 1 - numberFor_position.Count(), Rackname, cf3));
                         sheet.addCell(new Label(3, j_2 + 1 + b + first_massiv_end + 1 - numberFor_position.Count(), "Rack", cf3));
@@ -582,12 +579,17 @@ namespace GetSpec
                     nd.ShowDialog();
                 }
 
-                // numberFor_position and NotExistedDevices_spisok are instance fields. They are
-                // cleared so a second run on the same GetSpec object does not shift rows or repeat
-                // missing devices. The other lists (Sysnames, List_Of_Connectors, SelectedBR_ID
-                // and others) are not cleared here.
+                // The lists are instance fields. They are cleared so a second run on the same
+                // GetSpec object does not shift rows, repeat missing devices or count blocks and
+                // connectors twice.
                 numberFor_position.Clear();
                 NotExistedDevices_spisok.Clear();
+                SelectedBR.Clear();
+                SelectedBR_ID.Clear();
+                Sysnames.Clear();
+                List_Of_Connectors.Clear();
+                List_Of_Connectors_Num.Clear();
+                Connectors_Num.Clear();
 
                 book.write();
                 book.close();

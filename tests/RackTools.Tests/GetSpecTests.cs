@@ -34,10 +34,9 @@ namespace RackTools.Tests
         {
             Cad.Library("Acme", new Cad.Device { Model = "X100", Comment = "Camera" });
             string path = Path.GetFullPath("spec.xls");
-            File.Delete(path);
             using (Cad cad = new Cad())
             {
-                cad.Type("DEVICE", "0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "POWER=10W", "LOCATION=", "IP=", "USER=Yes", "", "DEVICE", "0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=350W", "LOCATION=Studio", "IP=10.0.0.1", "USER=Yes", "");
+                cad.Type("DEVICE", "0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=350W", "LOCATION=Studio", "IP=10.0.0.1", "USER=Yes", "", "DEVICE", "0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "POWER=10W", "LOCATION=", "IP=", "USER=Yes", "");
                 cad.Command("-INSERT");
                 cad.Command("-INSERT");
                 cad.Type("100,0");
@@ -81,25 +80,30 @@ namespace RackTools.Tests
                 });
                 cad.Command("CREATETERM");
 
-                List<string> unknown = new List<string>();
-                Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => { unknown.AddRange(Cad.Control<ListBox>(f, "NotExistedDevices_listbox").Items.Cast<string>()); f.Close(); }));
-                Answer(path);
-                cad.Command("GETSPEC");
-                Assert.Equal(new[] { "CAM2 - Nobody Z9" }, unknown);
-
-                ISheet sheet;
-                using (FileStream stream = File.OpenRead(path)) sheet = new HSSFWorkbook(stream).GetSheetAt(0);
-                Assert.Equal(new[]
+                // A second export from the same drawing gives the same rows.
+                foreach (string file in new[] { path, Path.GetFullPath("spec2.xls") })
                 {
-                    "Option Type|N|Sysname|Manufacturer|Model|Description|Quantity|Power|Location|IP Address",
-                    "Device|1.0|CAM2|Nobody|Z9|||||",
-                    "Device|2.0|CAM1|Acme|X100|Camera|1|350|Studio|10.0.0.1",
-                    "Rack|3.0|R1|Rack|Rack,Height is 42 units, Depth is 600 mm.||1|||",
-                    "Patch Panel|4.0|P1|Patch Panel|Patch Panel, Size is 3, Depth is 80mm with connectors: RJ45||1|||",
-                    "Term Panel|5.0|T1|Term Panel|Term Panel with connectors: BNC,HDMI,BNC ,Depth is 80mm||1|||",
-                    "Panel Connector||||BNC||2|||",
-                    "Panel Connector||||HDMI||1|||",
-                }, Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => string.Join("|", Enumerable.Range(0, 10).Select(c => sheet.GetRow(r).GetCell(c)?.StringCellValue))));
+                    File.Delete(file);
+                    List<string> unknown = new List<string>();
+                    Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => { unknown.AddRange(Cad.Control<ListBox>(f, "NotExistedDevices_listbox").Items.Cast<string>()); f.Close(); }));
+                    Answer(file);
+                    cad.Command("GETSPEC");
+                    Assert.Equal(new[] { "CAM2 - Nobody Z9" }, unknown);
+
+                    ISheet sheet;
+                    using (FileStream stream = File.OpenRead(file)) sheet = new HSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal(new[]
+                    {
+                        "Option Type|N|Sysname|Manufacturer|Model|Description|Quantity|Power|Location|IP Address",
+                        "Device|1.0|CAM1|Acme|X100|Camera|1|350|Studio|10.0.0.1",
+                        "Device|2.0|CAM2|Nobody|Z9|||||",
+                        "Rack|3.0|R1|Rack|Rack,Height is 42 units, Depth is 600 mm.||1|||",
+                        "Patch Panel|4.0|P1|Patch Panel|Patch Panel, Size is 3, Depth is 80mm with connectors: RJ45||1|||",
+                        "Term Panel|5.0|T1|Term Panel|Term Panel with connectors: BNC,HDMI,BNC ,Depth is 80mm||1|||",
+                        "Panel Connector||||BNC||2|||",
+                        "Panel Connector||||HDMI||1|||",
+                    }, Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => string.Join("|", Enumerable.Range(0, 10).Select(c => sheet.GetRow(r).GetCell(c)?.ToString()))));
+                }
             }
         }
 
