@@ -242,8 +242,8 @@ namespace GetSpec
                         if (Description.Equals(""))
                         {
                             // A device missing from the library gets only its Device, N and
-                            // Sysname cells. Its options are dropped, and b does not move. The next device with row i+1 still lands on the next
-                            // row.
+                            // Sysname cells. Its options are dropped, and b does not move. The
+                            // next device with row i+1 still lands on the next row.
                             NotExistedDevices_spisok.Add(Sysname + " - " + Manufacturer_from_Model + " " + Model_from_Model);
                             // The option lists must be emptied here as well, because attrBR
                             // appends to them. Without this, the next device would also list this
