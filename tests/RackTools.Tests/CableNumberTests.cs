@@ -4,7 +4,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Xunit;
 using Change_Filters = ChangeFilters.Change_Filters;
-using PatchForm = CreatePatch.PatchForm;
 
 namespace RackTools.Tests
 {
@@ -18,27 +17,14 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X100", OUTs = @"VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.Type("DEVICE", "0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "LOCATION=R1", "IP=10.0.0.1", "POWER=10", "USER=Yes", "");
-                cad.Command("-INSERT");
+                cad.InsertDevice("0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "LOCATION=R1", "IP=10.0.0.1", "POWER=10", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
                 // CAM1 at 0,0: its output stub ends at 22,-6.
                 cad.Type("0,0");
                 Cad.Ui(() => Cad.Control<Button>(Cad.OpenForm<Change_Filters>(), "Save").PerformClick());
                 // P1 at 60,-4: the left edge of its first port is at 52, its middle at -6.
-                cad.Type("60,-4");
-                Cad.WhenShown<PatchForm>(form =>
-                {
-                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
-                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "1";
-                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
-                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
-                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
-                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
-                });
-                cad.Command("CREATEPATCH");
+                cad.CreatePatch("60,-4", "1", "RJ45");
                 cad.Type(first, "37,-6", last, "");
                 cad.Command("PLINE");
 

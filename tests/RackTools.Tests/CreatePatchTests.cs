@@ -19,23 +19,7 @@ namespace RackTools.Tests
                 using (Transaction tr = cad.Doc.Database.TransactionManager.StartTransaction())
                     Assert.True(((LayerTable)tr.GetObject(cad.Doc.Database.LayerTableId, OpenMode.ForRead)).Has("PatchDirection"));
 
-                bool disabledWithoutType = false;
-                cad.Type("10,20");
-                Cad.WhenShown<PatchForm>(form =>
-                {
-                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
-                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "3";
-                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
-                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
-                    Button create = Cad.Control<Button>(form, "Create_BTN");
-                    disabledWithoutType = !create.Enabled;
-                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
-                    create.PerformClick();
-                });
-                cad.Command("CREATEPATCH");
-                Assert.True(disabledWithoutType, "Create was enabled without a type");
+                Assert.True(cad.CreatePatch("10,20", "3", "RJ45"), "Create was enabled without a type");
 
                 var ports = cad.ModelSpace<BlockReference>();
                 Assert.Equal(new[] { "P1_1", "P1_2", "P1_3" }, ports.Select(p => p.Name));

@@ -12,19 +12,7 @@ namespace RackTools.Tests
         {
             using (Cad cad = new Cad())
             {
-                cad.Type("0,0", "100,0", "200,0");
-                cad.Command("DRAWRACK");
-                Cad.Ui(() =>
-                {
-                    DrawRack.DrawRack form = Cad.OpenForm<DrawRack.DrawRack>();
-                    Cad.Control<TextBox>(form, "RackName_Textbox").Text = "R1";
-                    Cad.Control<TextBox>(form, "Quantity_Textbox").Text = "42";
-                    Cad.Control<TextBox>(form, "RackDepth_Textbox").Text = "600";
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    Cad.Control<Button>(form, "Front").PerformClick();
-                    Cad.Control<Button>(form, "Rear").PerformClick();
-                    Cad.Control<Button>(form, "Side").PerformClick();
-                });
+                cad.Type("0,0", "100,0", "200,0").DrawRack("Front", "Rear", "Side");
 
                 var racks = cad.ModelSpace<BlockReference>();
                 Assert.Equal(new[] { "FRONT", "REAR", "SIDE" }, racks.Select(r => Cad.Attributes(r)["RACKVIEW"]));

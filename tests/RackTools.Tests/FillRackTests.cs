@@ -11,21 +11,7 @@ namespace RackTools.Tests
     public class FillRackTests
     {
         /// <summary>Rack R1, 42 units, in front (at 0,0), rear (100,0) and side (200,0) views.</summary>
-        static void DrawRack(Cad cad)
-        {
-            cad.Type("0,0", "100,0", "200,0");
-            cad.Command("DRAWRACK");
-            Cad.Ui(() =>
-            {
-                DrawRack.DrawRack form = Cad.OpenForm<DrawRack.DrawRack>();
-                Cad.Control<TextBox>(form, "RackName_Textbox").Text = "R1";
-                Cad.Control<TextBox>(form, "Quantity_Textbox").Text = "42";
-                Cad.Control<TextBox>(form, "RackDepth_Textbox").Text = "600";
-                Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                foreach (string view in new[] { "Front", "Rear", "Side" }) Cad.Control<Button>(form, view).PerformClick();
-                form.Close();
-            });
-        }
+        static void DrawRack(Cad cad) => cad.Type("0,0", "100,0", "200,0").DrawRack("Front", "Rear", "Side");
 
         /// <summary>FILLRACK on the typed selection: R1, the start unit and the views ticked, then Add.</summary>
         static void FillRack(Cad cad, string selection, string unit, params string[] views)
@@ -64,12 +50,7 @@ namespace RackTools.Tests
 
         static string Location(Cad cad, string handle) => Cad.Attributes(cad.ModelSpace<BlockReference>().Single(b => b.Handle.ToString() == handle))["LOCATION"];
 
-        static string InsertCam1(Cad cad)
-        {
-            cad.Type("CAM1", "300,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes", "LOCATION=", "");
-            cad.Command("-INSERT");
-            return cad.ModelSpace<BlockReference>().Last().Handle.ToString();
-        }
+        static string InsertCam1(Cad cad) => cad.InsertDevice("300,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes", "LOCATION=");
 
         [Fact]
         public void FillRack_places_a_device_in_the_front_and_side_views_and_again_in_the_rear_view()
@@ -103,19 +84,7 @@ namespace RackTools.Tests
             using (Cad cad = new Cad())
             {
                 DrawRack(cad);
-                cad.Type("400,0");
-                Cad.WhenShown<CreateTerm.CreateTermForm>(form =>
-                {
-                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
-                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "2";
-                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
-                    Cad.Control<RadioButton>(form, "HalfRack_Radio").Checked = true;
-                    Cad.Control<ListBox>(form, "AllConn_Listbox").SelectedItem = "BNC";
-                    Cad.Control<Button>(form, "Add_btn").PerformClick();
-                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "T1";
-                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
-                });
-                cad.Command("CREATETERM");
+                cad.CreateTerm("400,0", "2", "10-Inch", "BNC");
                 string t1 = cad.ModelSpace<BlockReference>().Last().Handle.ToString();
                 string cam1 = InsertCam1(cad);
 

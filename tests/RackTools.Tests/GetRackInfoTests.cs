@@ -31,18 +31,15 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X100", INs = @"VideoD:2_SDI(In\LAN:1_RJ45(Ctrl", OUTs = @"VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.Type("DEVICE", "0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes", "");
-                cad.Command("-INSERT");
-                cad.Type("DEVICE", "0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "USER=Yes", "");
-                cad.Command("-INSERT");
+                cad.InsertDevice("0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes");
+                cad.InsertDevice("0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
 
-                List<string> unknown = new List<string>();
-                Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => { unknown.AddRange(Cad.Control<ListBox>(f, "NotExistedDevices_listbox").Items.Cast<string>()); f.Close(); }));
+                List<string> unknown = Cad.NotExistedDevices();
                 Save(cad, "100,0");
                 Assert.Equal(new[] { "CAM2 - Nobody Z9" }, unknown);
-                Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => f.Close()));
+                Cad.NotExistedDevices();
                 Save(cad, "200,0", "Network");
 
                 List<BlockReference> blocks = cad.ModelSpace<BlockReference>();
@@ -66,8 +63,7 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X200", INs = @"LAN:1_RJ45(Ctrl\VideoD:2_SDI(In\AudioD:4_AES(In", OUTs = @"CTRL:1_RS422(Out\VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.Type("DEVICE", "0,0", "SYSNAME=SW1", "MODEL=Acme X200", "USER=Yes", "");
-                cad.Command("-INSERT");
+                cad.InsertDevice("0,0", "SYSNAME=SW1", "MODEL=Acme X200", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
                 Save(cad, "100,0", "Video", "Control");

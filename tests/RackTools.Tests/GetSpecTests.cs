@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
-using NotExistedDevices = ChangeFilters.NotExistedDevices;
 
 namespace RackTools.Tests
 {
@@ -36,56 +35,17 @@ namespace RackTools.Tests
             string path = Path.GetFullPath("spec.xls");
             using (Cad cad = new Cad())
             {
-                cad.Type("DEVICE", "0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=350W", "LOCATION=Studio", "IP=10.0.0.1", "USER=Yes", "", "DEVICE", "0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "POWER=10W", "LOCATION=", "IP=", "USER=Yes", "");
-                cad.Command("-INSERT");
-                cad.Command("-INSERT");
-                cad.Type("100,0");
-                cad.Command("DRAWRACK");
-                Cad.Ui(() =>
-                {
-                    DrawRack.DrawRack form = Cad.OpenForm<DrawRack.DrawRack>();
-                    Cad.Control<TextBox>(form, "RackName_Textbox").Text = "R1";
-                    Cad.Control<TextBox>(form, "Quantity_Textbox").Text = "42";
-                    Cad.Control<TextBox>(form, "RackDepth_Textbox").Text = "600";
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    Cad.Control<Button>(form, "Front").PerformClick();
-                });
-                cad.Type("200,0");
-                Cad.WhenShown<CreatePatch.PatchForm>(form =>
-                {
-                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "P1";
-                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "3";
-                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
-                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
-                    Cad.Control<TextBox>(form, "Type_TextBox").Text = "RJ45";
-                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
-                });
-                cad.Command("CREATEPATCH");
-                cad.Type("300,0");
-                Cad.WhenShown<CreateTerm.CreateTermForm>(form =>
-                {
-                    Cad.Control<TextBox>(form, "StartNumber_TextBox").Text = "1";
-                    Cad.Control<TextBox>(form, "NumberOfUnits_TextBox").Text = "1";
-                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
-                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
-                    foreach (string c in new[] { "BNC", "HDMI", "BNC" })
-                    {
-                        Cad.Control<ListBox>(form, "AllConn_Listbox").SelectedItem = c;
-                        Cad.Control<Button>(form, "Add_btn").PerformClick();
-                    }
-                    Cad.Control<TextBox>(form, "NameOfPanel_TextBox").Text = "T1";
-                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
-                });
-                cad.Command("CREATETERM");
+                cad.InsertDevice("0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=350W", "LOCATION=Studio", "IP=10.0.0.1", "USER=Yes");
+                cad.InsertDevice("0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "POWER=10W", "LOCATION=", "IP=", "USER=Yes");
+                cad.Type("100,0").DrawRack("Front");
+                cad.CreatePatch("200,0", "3", "RJ45");
+                cad.CreateTerm("300,0", "1", "19-Inch", "BNC", "HDMI", "BNC");
 
                 // A second export from the same drawing gives the same rows.
                 foreach (string file in new[] { path, Path.GetFullPath("spec2.xls") })
                 {
                     File.Delete(file);
-                    List<string> unknown = new List<string>();
-                    Cad.Ui(() => Cad.WhenShown<NotExistedDevices>(f => { unknown.AddRange(Cad.Control<ListBox>(f, "NotExistedDevices_listbox").Items.Cast<string>()); f.Close(); }));
+                    List<string> unknown = Cad.NotExistedDevices();
                     Answer(file);
                     cad.Command("GETSPEC");
                     Assert.Equal(new[] { "CAM2 - Nobody Z9" }, unknown);
