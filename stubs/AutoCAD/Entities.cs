@@ -122,7 +122,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class MText : Entity
     {
         public Point3d Location { get; set; }
-        public string Contents { get; set; } = "";
+        string contents = "";
+        public string Contents { get => contents; set => contents = value ?? ""; }
         public string Text => Contents.Replace("\\P", "\n");
         public double TextHeight { get; set; } = 2.5;
         public double Width { get; set; }
@@ -148,7 +149,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public Point3d Position { get; set; }
         public Point3d AlignmentPoint { get; set; }
-        public string TextString { get; set; } = "";
+        string text = "";
+        /// <summary>A null text is kept as an empty one.</summary>
+        public string TextString { get => text; set => text = value ?? ""; }
         public double Height { get; set; } = 2.5;
         public double Rotation { get; set; }
         public double WidthFactor { get; set; } = 1;

@@ -17,7 +17,7 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X100", OUTs = @"VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.InsertDevice("0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "LOCATION=R1", "IP=10.0.0.1", "POWER=10", "USER=Yes");
+                cad.InsertDevice("0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
                 // CAM1 at 0,0: its output stub ends at 22,-6.
@@ -40,7 +40,7 @@ namespace RackTools.Tests
                 foreach (MText label in labels)
                 {
                     Assert.Equal("C01", label.Contents);
-                    Assert.Equal(new object[] { "CABLE_NUMBER", "C01", "CAM1|SDI|Out||R1|Acme X100", "P1|RJ45|1A|||Panel" }, label.XData.AsArray().Select(v => v.Value));
+                    Assert.Equal(new object[] { "CABLE_NUMBER", "C01", "CAM1|SDI|Out|||Acme X100", "P1|RJ45|1A|||Panel" }, label.XData.AsArray().Select(v => v.Value));
                 }
             }
         }
