@@ -1,8 +1,6 @@
 // Stand-in for AutoCAD's Autodesk.AutoCAD.ApplicationServices namespaces, not AutoCAD itself:
 // one document at a time, windows shown with WinForms.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
@@ -14,7 +12,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Document(string name)
         {
             Name = name;
-            Database = new Database(true, false);
+            Database = new Database();
             Editor = new Editor(this);
         }
         public string Name { get; }
@@ -28,35 +26,18 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void Dispose() { }
     }
 
-    public class DocumentCollection : IEnumerable<Document>
+    /// <summary>One document at a time: the one added last is the active one.</summary>
+    public class DocumentCollection
     {
-        readonly List<Document> documents = new List<Document>();
-        Document active;
-        public Document MdiActiveDocument
-        {
-            get => active;
-            set { if (value != null && !documents.Contains(value)) documents.Add(value); active = value; }
-        }
-        public int Count => documents.Count;
-        public Document Add(string name)
-        {
-            Document doc = new Document(name);
-            MdiActiveDocument = doc;
-            return doc;
-        }
-        public IEnumerator<Document> GetEnumerator() => documents.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public Document MdiActiveDocument { get; private set; }
+        public Document Add(string name) => MdiActiveDocument = new Document(name);
     }
 
     public static class Application
     {
         public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
         public static void UpdateScreen() => Core.Application.UpdateScreen();
-        public static DialogResult ShowModalDialog(Form form) => Core.Application.ShowModalDialog(form);
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form form) => Core.Application.ShowModalDialog(form);
-        public static void ShowModelessDialog(Form form) => Core.Application.ShowModelessDialog(form);
-        public static void ShowModelessDialog(IWin32Window owner, Form form) => Core.Application.ShowModelessDialog(form);
-        public static void ShowAlertDialog(string message) => Core.Application.ShowAlertDialog(message);
+        public static void ShowModelessDialog(Form form) => form.Show();
     }
 }
 
@@ -66,10 +47,5 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     {
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static void UpdateScreen() { }
-        public static DialogResult ShowModalDialog(Form form) => form.ShowDialog();
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form form) => form.ShowDialog();
-        public static void ShowModelessDialog(Form form) => form.Show();
-        public static void ShowModelessDialog(IWin32Window owner, Form form) => form.Show();
-        public static void ShowAlertDialog(string message) => MessageBox.Show(message, "AutoCAD");
     }
 }

@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     using ErrorStatus = Autodesk.AutoCAD.Runtime.ErrorStatus;
     using AcException = Autodesk.AutoCAD.Runtime.Exception;
 
-    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+    public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
     public struct Handle
     {
@@ -25,9 +25,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal readonly DBObject Target;
         internal ObjectId(DBObject target) { Target = target; }
         public static ObjectId Null => default(ObjectId);
-        public bool IsNull => Target == null;
         public bool IsErased => Target != null && Target.IsErased;
-        public bool IsValid => Target != null && !Target.IsErased;
         public Database Database => Target?.Database;
         public Handle Handle => Target == null ? default(Handle) : Target.Handle;
         public DBObject GetObject(OpenMode mode) => Database.TransactionManager.GetObject(this, mode);
@@ -42,7 +40,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class ObjectIdCollection : List<ObjectId>
     {
         public ObjectIdCollection() { }
-        public ObjectIdCollection(ObjectId[] ids) : base(ids) { }
     }
 
     public class DBObjectCollection : List<DBObject>
@@ -55,15 +52,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Database Database { get; internal set; }
         public Handle Handle { get; internal set; }
         public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
-        public ObjectId Id => ObjectId;
-        public ObjectId OwnerId => Owner == null ? ObjectId.Null : Owner.ObjectId;
         internal DBObject Owner { get; set; }
         public bool IsErased { get; private set; }
-        public bool IsWriteEnabled { get; internal set; }
-        public bool IsReadEnabled => true;
-        public bool IsNewObject { get; internal set; }
-        public void UpgradeOpen() { IsWriteEnabled = true; }
-        public void DowngradeOpen() { IsWriteEnabled = false; }
+        /// <summary>Objects are always writable here.</summary>
+        public void UpgradeOpen() { }
         public void Erase() => Erase(true);
         public void Erase(bool erasing)
         {
@@ -87,42 +79,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 xdata = new ResultBuffer(value.AsArray());
             }
         }
-        public ResultBuffer GetXDataForApplication(string appName)
-        {
-            if (xdata == null) return null;
-            List<TypedValue> group = null;
-            foreach (TypedValue tv in xdata)
-            {
-                if (tv.TypeCode == (short)DxfCode.ExtendedDataRegAppName)
-                {
-                    if (group != null) break;
-                    if (string.Equals((string)tv.Value, appName, StringComparison.OrdinalIgnoreCase)) group = new List<TypedValue>();
-                }
-                group?.Add(tv);
-            }
-            return group == null ? null : new ResultBuffer(group.ToArray());
-        }
-
-        public virtual object Clone()
-        {
-            DBObject copy = (DBObject)MemberwiseClone();
-            copy.Database = null;
-            copy.Owner = null;
-            copy.IsErased = false;
-            typeof(DBObject).GetField("Children", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(copy, new List<DBObject>());
-            return copy;
-        }
         public void Dispose() { }
         internal string TypeName => GetType().Name;
     }
 
-    public class Database : IDisposable
+    public class Database
     {
-        readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
         long nextHandle = 0x20;
 
-        public Database() : this(true, true) { }
-        public Database(bool buildDefaultDrawing, bool noDocument)
+        internal Database()
         {
             TransactionManager = new TransactionManager(this);
             BlockTable blocks = new BlockTable();
@@ -138,17 +103,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
             layers.Add(new LayerTableRecord { Name = "0" });
             apps.Add(new RegAppTableRecord { Name = "ACAD" });
-            Clayer = layers["0"];
         }
 
         public TransactionManager TransactionManager { get; }
         public ObjectId BlockTableId { get; }
         public ObjectId LayerTableId { get; }
         public ObjectId RegAppTableId { get; }
-        public ObjectId Clayer { get; set; }
         /// <summary>The current text style; the stand-in keeps no text style table.</summary>
         public ObjectId Textstyle { get; set; }
-        public ObjectId CurrentSpaceId => ((BlockTable)BlockTableId.Target)[BlockTableRecord.ModelSpace];
+        internal ObjectId CurrentSpaceId => ((BlockTable)BlockTableId.Target)[BlockTableRecord.ModelSpace];
 
         /// <summary>Gives the object a handle in this database, under an owner, and records it with
         /// the open transaction so that an abort takes it out again.</summary>
@@ -158,9 +121,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             obj.Database = this;
             obj.Handle = new Handle(nextHandle++);
             obj.Owner = owner;
-            obj.IsNewObject = true;
-            obj.IsWriteEnabled = true;
-            objects[obj.Handle.Value] = obj;
             owner?.Children.Add(obj);
             TransactionManager.TopTransaction?.Created.Add(obj);
             return obj.ObjectId;
@@ -168,16 +128,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal void Unregister(DBObject obj)
         {
-            objects.Remove(obj.Handle.Value);
             obj.Owner?.Children.Remove(obj);
             obj.Erase();
             obj.Database = null;
         }
-
-        public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int reserved)
-            => objects.TryGetValue(handle.Value, out DBObject obj) ? obj.ObjectId : throw new AcException(ErrorStatus.KeyNotFound, "eUnknownHandle");
-
-        public void Dispose() { }
     }
 
     public class TransactionManager
@@ -191,18 +145,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Open.Push(tr);
             return tr;
         }
-        public Transaction StartOpenCloseTransaction() => StartTransaction();
         public Transaction TopTransaction => Open.Count == 0 ? null : Open.Peek();
-        public int NumberOfActiveTransactions => Open.Count;
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
-            if (id.IsNull) throw new AcException(ErrorStatus.NullObjectId, "eNullObjectId");
+            if (id.Target == null) throw new AcException(ErrorStatus.NullObjectId, "eNullObjectId");
             if (id.IsErased && !openErased) throw new AcException(ErrorStatus.WasErased, "eWasErased");
-            if (mode == OpenMode.ForWrite) id.Target.IsWriteEnabled = true;
             return id.Target;
         }
-        public void QueueForGraphicsFlush() { }
     }
 
     /// <summary>Objects are live in memory; a transaction keeps the ones added while it is the top
@@ -238,7 +188,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (commit)
             {
                 if (outer != null) outer.Created.AddRange(Created);
-                else foreach (DBObject obj in Created) obj.IsNewObject = false;
             }
             else
             {
@@ -254,7 +203,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class HostApplicationServices
     {
         public static HostApplicationServices Current { get; } = new HostApplicationServices();
-        public static Database WorkingDatabase => Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Database;
     }
 
     public static class SymbolUtilityServices
@@ -265,23 +213,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (string.IsNullOrEmpty(name) || name.Trim() != name || name.Any(c => Forbidden.IndexOf(c) >= 0 && !(allowVerticalBar && c == '|')))
                 throw new AcException(ErrorStatus.InvalidSymbolTableName, "eInvalidSymbolTableName: " + name);
         }
-        public static bool IsValidSymbolName(string name, bool allowVerticalBar)
-        {
-            try { ValidateSymbolName(name, allowVerticalBar); return true; } catch (AcException) { return false; }
-        }
     }
 
-    public enum DxfCode : short
-    {
-        Text = 1, XTextString = 3, Start = 0, LayerName = 8, BlockName = 2, ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001,
-        ExtendedDataControlString = 1002, ExtendedDataLayerName = 1003, ExtendedDataHandle = 1005, ExtendedDataReal = 1040,
-        ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071
-    }
+    public enum DxfCode : short { ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001 }
 
     public struct TypedValue
     {
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
-        public TypedValue(int typeCode) : this(typeCode, null) { }
         public short TypeCode { get; }
         public object Value { get; }
         public override string ToString() => "(" + TypeCode + "," + Value + ")";
@@ -290,10 +228,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public sealed class ResultBuffer : IEnumerable<TypedValue>, IDisposable
     {
         readonly List<TypedValue> values = new List<TypedValue>();
-        public ResultBuffer() { }
         public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
-        public void Add(TypedValue value) => values.Add(value);
-        public void Add(object value) => values.Add((TypedValue)value);
         public TypedValue[] AsArray() => values.ToArray();
         public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -8,11 +8,10 @@ namespace Autodesk.AutoCAD.Runtime
         public string GlobalName { get; }
     }
 
-    public enum ErrorStatus { OK = 0, InvalidInput, KeyNotFound, DuplicateKey, NotOpenForWrite, WasErased, NullObjectId, InvalidSymbolTableName }
+    public enum ErrorStatus { InvalidInput = 3, KeyNotFound = 4, DuplicateKey = 5, WasErased = 6, NullObjectId = 7, InvalidSymbolTableName = 8 }
 
     public class Exception : System.Exception
     {
-        public Exception(ErrorStatus status) : base(status.ToString()) { ErrorStatus = status; }
         public Exception(ErrorStatus status, string message) : base(message) { ErrorStatus = status; }
         public ErrorStatus ErrorStatus { get; }
     }

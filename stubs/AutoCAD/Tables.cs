@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
@@ -21,7 +20,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         IEnumerable<SymbolTableRecord> Records => Children.OfType<SymbolTableRecord>().Where(r => !r.IsErased);
         public bool Has(string name) => Records.Any(r => string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase));
-        public bool Has(ObjectId id) => Records.Any(r => r.ObjectId == id);
         public ObjectId this[string name]
         {
             get
@@ -45,27 +43,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class RegAppTable : SymbolTable { }
     public class RegAppTableRecord : SymbolTableRecord { }
 
-    public class LayerTableRecord : SymbolTableRecord
-    {
-        public Autodesk.AutoCAD.Colors.Color Color { get; set; } = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, 7);
-        public LineWeight LineWeight { get; set; } = LineWeight.ByLineWeightDefault;
-        public bool IsOff { get; set; }
-        public bool IsFrozen { get; set; }
-        public bool IsLocked { get; set; }
-    }
+    public class LayerTableRecord : SymbolTableRecord { }
 
-    public enum UnitsValue { Undefined = 0, Inches = 1, Feet = 2, Millimeters = 4, Centimeters = 5, Meters = 6 }
+    public enum UnitsValue { Undefined = 0, Millimeters = 4 }
 
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";
         public bool Explodable { get; set; } = true;
-        public Point3d Origin { get; set; }
-        public UnitsValue Units { get; set; }
-        public string Comments { get; set; } = "";
         public bool IsLayout => Name.StartsWith("*", StringComparison.Ordinal);
-        public bool HasAttributeDefinitions => Entities.OfType<AttributeDefinition>().Any();
         internal IEnumerable<Entity> Entities => Children.OfType<Entity>().Where(e => !e.IsErased);
 
         public ObjectId AppendEntity(Entity entity)
