@@ -190,7 +190,7 @@ namespace DrawRack
             return ents;
         }
 
-        private DBObjectCollection Lines_Square_Ins(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
+        internal static DBObjectCollection Lines_Square_Ins(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
         {
             // Draws NumberOfUnits + 1 ticks, 4.4 apart from y = 0 downward, each reaching 2 units
             // left of the outline. 42 units give 43 ticks, the lowest at y = -184.8. A fractional
@@ -211,7 +211,7 @@ namespace DrawRack
             return ents;
         }
 
-        private DBObjectCollection Numbers(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
+        internal static DBObjectCollection Numbers(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
         {
             for (int i = 0; i < (int)NumberOfUnits; i++)
             {

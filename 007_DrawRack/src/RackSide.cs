@@ -56,9 +56,10 @@ namespace DrawRack
 
                     SideRack(RackHeight, RackWidth, ents);
 
-                    Lines_Square_Ins(ents, NumberOfUnits, RackWidth);
+                    // The unit ticks and numbers are those of the front view.
+                    RackFront.Lines_Square_Ins(ents, NumberOfUnits, RackWidth);
 
-                    Numbers(ents, NumberOfUnits, RackWidth);
+                    RackFront.Numbers(ents, NumberOfUnits, RackWidth);
 
                     foreach (Entity ent in ents)
                     {
@@ -121,35 +122,6 @@ namespace DrawRack
             g.Layer = "RackProperties";
             g.Contents = "SIDE VIEW";
             ents.Add(g);
-
-            return ents;
-        }
-
-        private DBObjectCollection Lines_Square_Ins(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
-        {
-            for (int i = (int)NumberOfUnits; i >= 0; i--)
-            {
-                ents.Add(new Line(new Point3d(-1 * RackWidth / 2, -i * 4.4, 0), new Point3d(-1 * RackWidth / 2 - 2, -i * 4.4, 0)) { Layer = "RackLines" });
-            }
-
-            return ents;
-        }
-
-        private DBObjectCollection Numbers(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
-        {
-            for (int i = 0; i < (int)NumberOfUnits; i++)
-            {
-                AttributeDefinition att = new AttributeDefinition();
-                att.Tag = "Units";
-                att.Layer = "RackUnits";
-                att.TextString = (NumberOfUnits - i).ToString();
-                att.Height = 2;
-                att.HorizontalMode = TextHorizontalMode.TextRight;
-                att.AlignmentPoint = new Point3d(-1 * RackWidth / 2 - 2, -i * 4.4 - 3.2, 0);
-                att.Constant = true;
-                att.Verifiable = true;
-                ents.Add(att);
-            }
 
             return ents;
         }
