@@ -64,8 +64,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override Extents3d GeometricExtents => Around(Enumerable.Range(0, vertices.Count).Select(GetPoint3dAt));
     }
 
-    /// <summary>Multiline text at its top left corner; the stand-in measures each character as
-    /// 0.6 of the text height wide.</summary>
+    /// <summary>Multiline text at its top left corner; the stand-in measures its lines as DBText does.</summary>
     public class MText : Entity
     {
         public Point3d Location { get; set; }
@@ -79,7 +78,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get
             {
                 string[] lines = Contents.Split(new[] { "\\P" }, StringSplitOptions.None);
-                double width = lines.Max(l => l.Length) * TextHeight * 0.6, height = lines.Length * TextHeight * 1.667 - TextHeight * 0.667;
+                double width = lines.Max(l => DBText.Width(l, TextHeight)), height = lines.Length * TextHeight * 1.667 - TextHeight * 0.667;
                 return Around(new[] { new Point3d(Location.X, Location.Y - height, Location.Z), new Point3d(Location.X + width, Location.Y, Location.Z) });
             }
         }
@@ -96,12 +95,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double Height { get; set; } = 2.5;
         public ObjectId TextStyleId { get; set; }
         public TextHorizontalMode HorizontalMode { get; set; }
+        /// <summary>A fixed table of character widths, as parts of the text height: narrow 0.3,
+        /// wide 0.9, every other character 0.6.</summary>
+        internal static double Width(string text, double height) =>
+            text.Sum(c => "il1.,:;'|!I".IndexOf(c) >= 0 ? 0.3 : "MWmw@".IndexOf(c) >= 0 ? 0.9 : 0.6) * height;
         internal Point3d Anchor => HorizontalMode == TextHorizontalMode.TextLeft ? Position : AlignmentPoint;
         public override Extents3d GeometricExtents
         {
             get
             {
-                double w = TextString.Length * Height * 0.6;
+                double w = Width(TextString, Height);
                 double left = Anchor.X - (HorizontalMode == TextHorizontalMode.TextRight ? w : HorizontalMode == TextHorizontalMode.TextLeft ? 0 : w / 2);
                 return Around(new[] { new Point3d(left, Anchor.Y, Anchor.Z), new Point3d(left + w, Anchor.Y + Height, Anchor.Z) });
             }

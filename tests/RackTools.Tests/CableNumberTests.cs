@@ -17,7 +17,7 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X100", OUTs = @"VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.InsertDevice("0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes");
+                cad.InsertDevice("0,100", "SYSNAME=CAM1", "MODEL=Acme X100", "POWER=40W", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
                 // CAM1 at 0,0: its output stub ends at 22,-6.
