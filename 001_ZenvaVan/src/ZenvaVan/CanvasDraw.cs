@@ -31,8 +31,8 @@ namespace ZenvaVan
         private static List<string> LIST_OUTs_Descr = new List<string>();
         private static int Between_Lines = 15;
         /// <summary>
-        /// INs and OUTs are groups split by '\', each shaped "layer:count_type(description"; a
-        /// string containing "No" anywhere gives no connectors.
+        /// INs and OUTs are groups split by '\', each shaped "layer:count_type(description"; the
+        /// string "No" gives no connectors.
         /// </summary>
         public CanvasDraw(string INs, string OUTs, Canvas BlockCanvas, string Sysname, string ShortName, string ShortModel, string Power)
         {
@@ -134,9 +134,8 @@ namespace ZenvaVan
             {
                 string[] temp_words = word.Split(':');
                 Layer_INs = temp_words[0];
-                // Checks the whole string, not this group, so "No" inside any description drops
-                // every input.
-                if (INs.Contains("No")) return;
+                // Only the whole string "No" means no inputs; "No" inside a description does not.
+                if (INs.Equals("No")) return;
                 Inputs(temp_words);
             }
         }
@@ -167,8 +166,8 @@ namespace ZenvaVan
             {
                 string[] temp_words = word.Split(':');
                 Layer_OUTs = temp_words[0];
-                // As for inputs, "No" anywhere in OUTs drops every output.
-                if (OUTs.Contains("No")) return;
+                // As for inputs, only the whole string "No" means no outputs.
+                if (OUTs.Equals("No")) return;
                 Outputs(temp_words);
             }
         }
@@ -217,9 +216,8 @@ namespace ZenvaVan
         }
         private void PurgeList(List<string> ConnectorList)
         {
-            // Removing while i climbs skips every second item, so a list may keep entries; the
-            // lists are fully emptied only by the Clear calls after drawing.
-            for (int i = 0; i < ConnectorList.Count(); i++) ConnectorList.RemoveAt(i);
+            // Removing from the end empties the list, so no entries of an earlier drawing remain.
+            for (int i = ConnectorList.Count() - 1; i >= 0; i--) ConnectorList.RemoveAt(i);
         }
     }
 }

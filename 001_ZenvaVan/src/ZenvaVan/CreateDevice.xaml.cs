@@ -598,7 +598,7 @@ namespace ZenvaVan
                 if (i != j - 1 && j != 0) INs += "\\";
             }
                 CheckInfosOut();
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < Layer_Output.Count; i++)
                 if (Layer_Output[i].Text.Equals("") || Quantity_Output[i].Text.Equals("") || Connector_Output[i].Text.Equals("") || Description_Output[i].Text.Equals(""));
                 else { OutsInfo.Add(i); t++; }
             for (int i = 0; i < t; i++)
@@ -683,8 +683,9 @@ namespace ZenvaVan
 
         private void Button_Delete_Input_Click(object sender, RoutedEventArgs e)
         {
-            // The removal index follows Offset_Int_Counter, which nothing here changes, so at 0
-            // RemoveAt gets -1 and throws.
+            // The removal index follows Offset_Int_Counter, which nothing here changes; at 0 there
+            // is no added row to remove.
+            if (Offset_Int_Counter == 0) return;
             Layer_Input.RemoveAt(Offset_Int_Counter - 1);
             Quantity_Input.RemoveAt(Offset_Int_Counter - 1);
             Connector_Input.RemoveAt(Offset_Int_Counter - 1);
@@ -834,9 +835,11 @@ namespace ZenvaVan
             INs = "";
             CheckInfosIn();
             int j = 0, t = 0;
-            // Exactly 13 rows are read, so Layer_Input and the other lists must hold at least 13
-            // entries; CheckInfosIn fills them, and the lists are cleared below so the next click
-            // starts with the same 13.
+            // Exactly 13 input rows are read, so Layer_Input and the other input lists must hold
+            // at least 13 entries; CheckInfosIn fills them, and the lists are cleared below so the
+            // next click starts with the same 13. The output rows are read to the end of
+            // Layer_Output, which also holds any row Button_Add_Line_output_Click added before
+            // the 13 that CheckInfosOut adds.
             for (int i = 0; i < 13; i++)
                 if (Layer_Input[i].Text.Equals("") || Quantity_Input[i].Text.Equals("") || Connector_Input[i].Text.Equals("") || Description_Input[i].Text.Equals(""));
                 else { j++; InsInfo.Add(i); }
@@ -849,7 +852,7 @@ namespace ZenvaVan
                 if (i != j - 1 && j != 0) INs += "\\";
             }
             CheckInfosOut();
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < Layer_Output.Count; i++)
                 if (Layer_Output[i].Text.Equals("") || Quantity_Output[i].Text.Equals("") || Connector_Output[i].Text.Equals("") || Description_Output[i].Text.Equals(""));
                 else { OutsInfo.Add(i); t++; }
             for (int i = 0; i < t; i++)
@@ -955,11 +958,9 @@ namespace ZenvaVan
                 connection.Open();
                 using (var command = connection.CreateCommand())
                 {
-                    // The table name here is fixed as Full_Table and the match ignores case, while
-                    // the DELETE and INSERT below use Table_local and match Model exactly; a model
-                    // differing only in letter case counts as existing here but is not removed by
-                    // the DELETE.
-                    command.CommandText = "SELECT count(*) FROM Full_Table WHERE Model = @Device COLLATE NOCASE";
+                    // The same table and exact match as the DELETE and INSERT in
+                    // BTN_Add_To_Base_Click, so a row found here is the one the DELETE removes.
+                    command.CommandText = $"SELECT count(*) FROM {Table} WHERE Model = @Device";
                     command.Parameters.AddWithValue("@Device", Device);
                     command.CommandType = CommandType.Text;
                     // ExecuteScalar returns the count; a value greater than zero means a row with
@@ -1143,7 +1144,7 @@ namespace ZenvaVan
         {
             // The model filter also allows space and many punctuation marks. It is the only header
             // filter that allows characters used as separators in the INs and OUTs strings.
-            Regex regex = new Regex(@"[^0-9a-zA-Z.-\: _/|,""#%№&^*()$@!<>;{}[]\]+");
+            Regex regex = new Regex(@"[^0-9a-zA-Z.-\: _/|,""#%№&^*()$@!<>;{}[\]]+");
             return !regex.IsMatch(text);
         }
         private static bool IsDigitsAllowedNoDots(string text)

@@ -386,7 +386,8 @@ namespace ZenvaVan
 
         private void Button_Bases_Remove_Click(object sender, RoutedEventArgs e)
         {
-            // Throws if no base is selected, since SelectedItem is null.
+            // With no base selected there is nothing to remove.
+            if (Listbox_Base.SelectedItem == null) return;
             string DeleteBaseName = Listbox_Base.SelectedItem.ToString();
 
             AreYouSure delete = new AreYouSure("Are you really want to delete " + DeleteBaseName + " base?");
@@ -469,9 +470,9 @@ namespace ZenvaVan
                 CreateTable(BaseName, TableName, "([ID] INTEGER PRIMARY KEY AUTOINCREMENT,[Manufacturer] STRING, [Model] STRING, [Comment] STRING, [Manuf] STRING, [Mod] STRING, [Sysname] STRING, [INs] STRING, [OUTs] STRING, [Width] DOUBLE, [Height] DOUBLE, [Depth] DOUBLE, [Power] DOUBLE, [Options] STRING DEFAULT No,[Options_Hard] STRING DEFAULT No, [Type] STRING DEFAULT Square, [User] STRING DEFAULT Yes)");
                 
                 // Deleting a row from the user table removes every Full_Table row with the same
-                // Model whose User is 'Yes', not only rows from this table. Two user tables
-                // sharing a model name lose each other's Full_Table copy.
-                string DeleteTableDeleteUserDevices = "CREATE TRIGGER " + QuoteIdentifier("Delete_From_Full_Because_" + TableName) + " AFTER DELETE ON " + QuoteIdentifier(TableName) + " BEGIN     DELETE FROM Full_Table WHERE OLD.Model = Model AND User = 'Yes';END;";
+                // Model and Manufacturer whose User is 'Yes'. Full_Table does not record the table,
+                // so two user tables of one base sharing a model name lose each other's copy.
+                string DeleteTableDeleteUserDevices = "CREATE TRIGGER " + QuoteIdentifier("Delete_From_Full_Because_" + TableName) + " AFTER DELETE ON " + QuoteIdentifier(TableName) + " BEGIN     DELETE FROM Full_Table WHERE OLD.Model = Model AND OLD.Manufacturer = Manufacturer AND User = 'Yes';END;";
                 CreateTrigger(BaseName, DeleteTableDeleteUserDevices);
                 
                 // Each insert into the user table is mirrored into Full_Table, which is how
@@ -519,9 +520,8 @@ namespace ZenvaVan
             END;";
                 CreateTrigger(BaseName, InsertToFull_FromUserTable);
                 
-                // The update trigger matches Full_Table by the old Model only, without checking
-                // User or Manufacturer, so every Full_Table row with that model is overwritten,
-                // including non-user rows.
+                // The update trigger matches Full_Table by the old Model, Manufacturer and User,
+                // so rows of other manufacturers and non-user rows with that model are left alone.
                 string UpdateFullBecauseUserTableWasUpdate = "CREATE TRIGGER " + QuoteIdentifier("Update_Full_Because_" + TableName) + @"
             AFTER UPDATE
             ON " + QuoteIdentifier(TableName) + @"
@@ -543,7 +543,7 @@ namespace ZenvaVan
             Options_Hard = NEW.Options_Hard,
             Type = NEW.Type,
             User = NEW.User
-             WHERE OLD.Model = Model;
+             WHERE OLD.Model = Model AND OLD.Manufacturer = Manufacturer AND OLD.User = User;
         END;";
                 CreateTrigger(BaseName, UpdateFullBecauseUserTableWasUpdate);
                 FillDataComboBases(BaseName, Listbox_Tables);
@@ -598,6 +598,7 @@ namespace ZenvaVan
 
         private void Button_Tables_Remove_Click(object sender, RoutedEventArgs e)
         {
+            if (Listbox_Base.SelectedItem == null || Listbox_Tables.SelectedValue == null) return;
             string BaseName = Listbox_Base.SelectedItem.ToString();
             //providing names for names and table
             DT = ((DataRowView)Listbox_Tables.SelectedValue);
@@ -707,6 +708,7 @@ namespace ZenvaVan
         private void Button_Base_Import_Click(object sender, RoutedEventArgs e)
         {
             string BaseName = "";
+            if (Listbox_Base.SelectedValue == null) return;
             BaseName = Listbox_Base.SelectedValue.ToString();
             // A base missing from the shared folder is copied whole; otherwise only its tables are
             // synchronised.
@@ -864,7 +866,7 @@ namespace ZenvaVan
                     command.ExecuteNonQuery();
                     //создать триггеры
                     //на удаление таблицы
-                    command.CommandText = "CREATE TRIGGER " + QuoteIdentifier("Delete_From_Full_Because_" + TableName) + " AFTER DELETE ON " + QuoteIdentifier(TableName) + " BEGIN DELETE FROM Full_Table WHERE OLD.Model = Model AND User = 'Yes';END;";
+                    command.CommandText = "CREATE TRIGGER " + QuoteIdentifier("Delete_From_Full_Because_" + TableName) + " AFTER DELETE ON " + QuoteIdentifier(TableName) + " BEGIN DELETE FROM Full_Table WHERE OLD.Model = Model AND OLD.Manufacturer = Manufacturer AND User = 'Yes';END;";
                     command.CommandType = CommandType.Text;
                     command.ExecuteNonQuery();
                     //на создание девайса
@@ -934,7 +936,7 @@ namespace ZenvaVan
             Options_Hard = NEW.Options_Hard,
             Type = NEW.Type,
             User = NEW.User
-             WHERE OLD.Model = Model;
+             WHERE OLD.Model = Model AND OLD.Manufacturer = Manufacturer AND OLD.User = User;
         END;";
                     command.CommandText = UpdateFullBecauseUserTableWasUpdate;
                     command.CommandType = CommandType.Text;
@@ -971,6 +973,7 @@ namespace ZenvaVan
 
         private void Button_Devices_Remove_Click(object sender, RoutedEventArgs e)
         {
+            if (Listbox_Devices.SelectedValue == null) return;
             string BaseName = getBaseName();
             DataRowView TableRow = getTableName();
             string TableName = TableRow[0].ToString();
@@ -1036,7 +1039,9 @@ namespace ZenvaVan
         {
             string SearchText = TextBox_Find_Device.Text;
             // Searches only the currently selected table of the current base; the text is passed
-            // as a parameter, wrapped in % so it matches anywhere in Model.
+            // as a parameter, wrapped in % so it matches anywhere in Model. A base with no tables
+            // leaves Table naming a table of the previous base, so nothing is searched then.
+            if (Listbox_Tables.Items.Count == 0) return;
             string connectionString = "Data Source=" + Address_Of_Bases + "\\" + Database + ".xml;Version=3";
             using (SQLiteConnection conn = new SQLiteConnection(connectionString))
             {
@@ -1059,6 +1064,8 @@ namespace ZenvaVan
         {
             System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             System.Windows.Forms.DialogResult result = folderBrowserDialog.ShowDialog();
+            // A cancelled dialog keeps the saved folder.
+            if (result != System.Windows.Forms.DialogResult.OK) return;
             string AddressDialog = folderBrowserDialog.SelectedPath;
             string path = AppDomain.CurrentDomain.BaseDirectory;
             if (File.Exists(path + "config.ini"))
@@ -1066,13 +1073,13 @@ namespace ZenvaVan
             FileStream Temp = File.Create(path + "config.ini");
             Temp.Close();
             // The new folder takes effect only at the next start; Address_Of_Bases is not changed
-            // here. A cancelled dialog saves an empty path, which startup maps back to the default
-            // folder.
+            // here.
             File.AppendAllText(path + "config.ini", AddressDialog);
         }
 
         private void EditDeviceBTN_Click(object sender, RoutedEventArgs e)
         {
+            if (Listbox_Devices.SelectedValue == null) return;
             string BaseName = getBaseName();
             DataRowView TableRow = getTableName();
             Table = TableRow[0].ToString();
@@ -1103,8 +1110,8 @@ namespace ZenvaVan
                     var TempString = command.ExecuteScalar().ToString();
                     command.ExecuteNonQuery();
                     // Same '?' joining as the device info query, but with ten fields in a
-                    // different order: Comment at 6 and Width, Height, Depth at 7 to 9. A '?' in
-                    // Comment shifts the dimensions.
+                    // different order: Comment at 6 and Width, Height, Depth as the last three. A
+                    // '?' in Comment gives extra parts, which are joined back into the comment.
                     string[] Informations = TempString.Split('?');
                     EditManuf = Informations[0];
                     EditMod = Informations[1];
@@ -1112,10 +1119,10 @@ namespace ZenvaVan
                     EditINs = Informations[3];
                     EditOUTs = Informations[4];
                     EditPower = Informations[5];
-                    EditComment = Informations[6];
-                    EditWidth = Informations[7];
-                    EditHeight = Informations[8];
-                    EditDepth = Informations[9];
+                    EditComment = string.Join("?", Informations, 6, Informations.Length - 9);
+                    EditWidth = Informations[Informations.Length - 3];
+                    EditHeight = Informations[Informations.Length - 2];
+                    EditDepth = Informations[Informations.Length - 1];
                 }
                 conn.Close();
             }

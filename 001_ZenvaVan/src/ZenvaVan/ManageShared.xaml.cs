@@ -93,7 +93,8 @@ namespace ZenvaVan
 
         private void BTN_Delete_Click(object sender, RoutedEventArgs e)
         {
-            // SelectedItem must be non-null here; with no base selected this line throws.
+            // With no base selected there is nothing to delete.
+            if (ListBox_BELDAVIO_Bases.SelectedItem == null) return;
             string BaseName = ListBox_BELDAVIO_Bases.SelectedItem.ToString();
             File.Delete(@"C:\Users\Public\SharedLibrary\" + BaseName + ".xml");
             // Items holds plain strings, so the removed name is matched by value.
@@ -113,6 +114,9 @@ namespace ZenvaVan
 
         private void BTN_Delete_Tables_Click(object sender, RoutedEventArgs e)
         {
+            // After a deletion the rebuilt table list has no selection, and a base may have no
+            // tables; then there is nothing to delete.
+            if (ListBox_BELDAVIO_Bases.SelectedItem == null || ListBox_BELDAVIO_Tables.SelectedValue == null) return;
             string BaseName = ListBox_BELDAVIO_Bases.SelectedItem.ToString();
             DT = (System.Data.DataRowView)ListBox_BELDAVIO_Tables.SelectedValue;
             string TableName = DT[0].ToString();
