@@ -196,6 +196,11 @@ namespace GetSpec
                         Rackname = "";
                         Patchname = "";
                         Termname = "";
+                        FullModel = "";
+                        Power = "";
+                        Location = "";
+                        IP_addr = "";
+                        User = "";
 
                         // aquiring data from block
                         attrBR(distinctt.ElementAt(i));
@@ -258,10 +263,13 @@ namespace GetSpec
 
                             // POWER is expected to end in one unit character, which is removed so
                             // the rest parses as an en-US double. For example "350W" becomes 350.
-                            // An empty POWER value throws here, and so does a comma decimal.
-                            Power = Power.Remove(Power.Length - 1);
+                            // An empty or missing POWER leaves the cell empty.
+                            if (!Power.Equals(""))
+                            {
+                                Power = Power.Remove(Power.Length - 1);
 
-                            sheet.addCell(new Number(7, i + 1 + b, Convert.ToDouble(Power, new System.Globalization.CultureInfo("en-US")), cf3));
+                                sheet.addCell(new Number(7, i + 1 + b, Convert.ToDouble(Power, new System.Globalization.CultureInfo("en-US")), cf3));
+                            }
                             sheet.addCell(new Label(8, i + 1 + b, Location, cf3));
                             sheet.addCell(new Label(9, i + 1 + b, IP_addr, cf3));
 
@@ -285,7 +293,8 @@ namespace GetSpec
 
                                 // мощность опции из базы данных
                                 string Power_from_database_opt = getInfoSQLite(Manufacturer_from_Model, "select Power from Options_Hard where Manufacturer = @p0 AND Model = @p1 AND OptName = @p2", Manufacturer_from_Model, Model_from_Model, HardOptions.ElementAt(j));
-                                sheet.addCell(new Number(7, i + 1 + b + 1 + j, Convert.ToDouble(Power_from_database_opt), cf3));
+                                // an option missing from the library has no power to write
+                                if (!Power_from_database_opt.Equals("")) sheet.addCell(new Number(7, i + 1 + b + 1 + j, Convert.ToDouble(Power_from_database_opt), cf3));
                             }
 
                             // запись опций
@@ -419,10 +428,8 @@ namespace GetSpec
                         sheet.addCell(new Label(1, i_3 + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 - numberFor_position.Count(), Convert.ToString(i_3 + 1 + first_massiv_end + 1 + second_massiv_end + 1 - numberFor_position.Count()) + ".0".ToString(), cf3));
                         sheet.addCell(new Label(2, i_3 + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 - numberFor_position.Count(), Patchname, cf3));
                         sheet.addCell(new Label(3, i_3 + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 - numberFor_position.Count(), "Patch Panel", cf3));
-                        // The "mm" suffix follows DepthOfRack, the last value read by attrBR from
-                        // any tag containing DEPTH, and not this panel's depth. If no block set
-                        // it, DepthOfRack is null and Contains throws.
-                        if (!DepthOfRack.Contains("\""))
+                        // The "mm" suffix follows this panel's depth, unless it is given in inches.
+                        if (!DepthOfPanel.Contains("\""))
                         {
                             sheet.addCell(new Label(4, i_3 + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 - numberFor_position.Count(), "Patch Panel, Size is " + Patchsize + ", Depth is " + DepthOfPanel + "mm with connectors: " + PatchType, cf3));
                         }
@@ -459,10 +466,13 @@ namespace GetSpec
                         TermType = TermTypeString(TermPanel.ElementAt(k), TypeString);
 
                         // Drops the last character of FULL DESCRIPTION before the value is used. A
-                        // panel without that attribute gives an empty string here, and Remove(-1)
-                        // throws.
-                        TermType = TermType.Remove(TermType.Length - 1);
-                        List_Of_Connectors.Add(TermType);
+                        // panel without that attribute gives an empty string here and lists no
+                        // connectors.
+                        if (!TermType.Equals(""))
+                        {
+                            TermType = TermType.Remove(TermType.Length - 1);
+                            List_Of_Connectors.Add(TermType);
+                        }
 
                         // берем аттрибуты из блока
                         attrBR(TermPanel.ElementAt(k));
@@ -489,7 +499,7 @@ namespace GetSpec
                         sheet.addCell(new Label(1, k + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 + third_massiv_end + 1 - numberFor_position.Count(), Convert.ToString(k + 1 + first_massiv_end + 1 + second_massiv_end + 1 + third_massiv_end + 1 - numberFor_position.Count()) + ".0".ToString(), cf3));
                         sheet.addCell(new Label(2, k + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 + third_massiv_end + 1 - numberFor_position.Count(), Termname, cf3));
                         sheet.addCell(new Label(3, k + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 + third_massiv_end + 1 - numberFor_position.Count(), "Term Panel", cf3));
-                        if (!DepthOfRack.Contains("\""))
+                        if (!DepthOfPanel.Contains("\""))
                         {
                             sheet.addCell(new Label(4, k + 1 + b + first_massiv_end + 1 + second_massiv_end + 1 + third_massiv_end + 1 - numberFor_position.Count(), "Term Panel with connectors: " + TermType + " ,Depth is " + DepthOfPanel + "mm", cf3));
                         }
@@ -549,13 +559,13 @@ namespace GetSpec
                     // перезаписываем ячейки с рамкой
                     for (int j = 0; j < 10; j++)
                     {
-                        // Rows 1..FullSize are rewritten with cf3 so that gaps left by skipped
-                        // columns (for example Sysname on option rows) still get a thin border.
-                        // Empty cells come back with empty contents.
+                        // Empty cells of rows 1..FullSize are written with cf3 so that gaps left by
+                        // skipped columns (for example Sysname on option rows) still get a thin
+                        // border. Written cells keep their type, so power stays a number.
                         for (int l = 1; l < FullSize + 1; l++)
                         {
                             Cell cell = sheet.getCell(j, l);
-                            sheet.addCell(new Label(j, l, cell.getContents(), cf3));
+                            if (cell.getContents().Equals("")) sheet.addCell(new Label(j, l, cell.getContents(), cf3));
                         }
                     }
 
@@ -1298,7 +1308,7 @@ namespace GetSpec
                     if (attRef.Tag.Contains("LOCATION")) { Location = attRef.TextString; }
 
                     // если этот аттрибут - IP ADDRESS
-                    if (attRef.Tag.Contains("IP")) { IP_addr = attRef.TextString; }
+                    if (attRef.Tag.StartsWith("IP")) { IP_addr = attRef.TextString; }
 
                     // для Rack - RACKNAME
                     if (attRef.Tag.Contains("RACKNAME")) { Rackname = attRef.TextString; }
@@ -1374,6 +1384,8 @@ namespace GetSpec
                 }
                 t_x_new_1.Commit();
             }
+            // the collected references inside the erased definitions are gone with them
+            SelectedBR_ID.RemoveAll(id => id.IsErased);
         }
     }
 }
