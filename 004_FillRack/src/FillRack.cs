@@ -105,7 +105,7 @@ namespace FillRack
                     {
                         if (selectedObject != null)
                         {
-                            Entity entity = tr2.GetObject(selectedObject.ObjectId, OpenMode.ForWrite) as Entity;
+                            Entity entity = tr2.GetObject(selectedObject.ObjectId, OpenMode.ForRead) as Entity;
 
                             if (entity != null)
                             {
@@ -172,6 +172,12 @@ namespace FillRack
                         new SQLiteParameter("@Manufacturer", Width1),
                         new SQLiteParameter("@Model", Width2),
                         new SQLiteParameter("@User", User ?? ""));
+                    if (inf.Equals(""))
+                    {
+                        Error error = new Error(Sysname + " - " + FullModel + " is not in the library");
+                        error.ShowDialog();
+                        continue;
+                    }
                     string[] list1 = inf.Split('?');
 
                     Width = XmlConvert.ToDouble(list1[0]);
@@ -265,7 +271,7 @@ namespace FillRack
                                 string[] SignalName_undersocer = uniqueName.Split('_');
                                 int SignalNumber_undersocer = Convert.ToInt32(SignalName_undersocer[SignalName_undersocer.Count() - 1]);
                                 SignalNumber_undersocer += 1;
-                                uniqueName = SignalName_undersocer[0] + "_" + SignalNumber_undersocer;
+                                uniqueName = uniqueName.Substring(0, uniqueName.LastIndexOf('_')) + "_" + SignalNumber_undersocer;
                                 Temp = uniqueName;
                             }
                             else Temp = uniqueName;
@@ -373,6 +379,7 @@ namespace FillRack
             {
                 throw new ArgumentException("Invalid library name: " + Database);
             }
+            if (!File.Exists(dataSource)) return "";
             SQLiteConnectionStringBuilder connectionString = new SQLiteConnectionStringBuilder();
             connectionString.DataSource = dataSource;
             connectionString.Version = 3;
@@ -384,7 +391,7 @@ namespace FillRack
                     cmd.CommandText = commandText;
                     cmd.CommandType = System.Data.CommandType.Text;
                     cmd.Parameters.AddRange(parameters);
-                    result = cmd.ExecuteScalar().ToString();
+                    result = Convert.ToString(cmd.ExecuteScalar());
                     cmd.ExecuteNonQuery();
                 }
                 connection.Close();
@@ -522,7 +529,7 @@ namespace FillRack
 
                 foreach (ObjectId attObjId in attRef)
                 {
-                    AttributeReference attTest = (AttributeReference)tr.GetObject(attObjId, OpenMode.ForWrite);
+                    AttributeReference attTest = (AttributeReference)tr.GetObject(attObjId, OpenMode.ForRead);
                     if (attTest.Tag.Equals("SYSNAME"))
                     {
                         TypeOfDevice = "Device";
@@ -598,7 +605,7 @@ namespace FillRack
                     // easy to get to via an index or ObjectIds
                     foreach (ObjectId id in btr)
                     {
-                        DBObject obj = tr.GetObject(id, OpenMode.ForWrite);
+                        DBObject obj = tr.GetObject(id, OpenMode.ForRead);
 
                         if (obj is BlockReference)
                         {
@@ -610,7 +617,7 @@ namespace FillRack
 
                                 foreach (ObjectId attObjId in attRef)
                                 {
-                                    AttributeReference attTest = (AttributeReference)tr.GetObject(attObjId, OpenMode.ForWrite);
+                                    AttributeReference attTest = (AttributeReference)tr.GetObject(attObjId, OpenMode.ForRead);
 
 
                                     if (attTest.Tag.Equals("SYSNAME") || attTest.Tag.Equals("PATCHNAME") || attTest.Tag.Equals("TERMNAME"))
@@ -622,6 +629,7 @@ namespace FillRack
                                     }
                                     if (attTest.Tag.Equals("RACK") && isRightRack > 0)
                                     {
+                                        br.UpgradeOpen();
                                         br.Erase();
                                         isRightRack = 0;
                                     }

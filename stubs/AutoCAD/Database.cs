@@ -54,7 +54,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
         internal DBObject Owner { get; set; }
         public bool IsErased { get; private set; }
-        /// <summary>Objects are always writable here.</summary>
+        /// <summary>Objects are always writable here; only opening for write checks a locked layer.</summary>
         public void UpgradeOpen() { }
         public void Erase() => Erase(true);
         public void Erase(bool erasing)
@@ -151,6 +151,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (id.Target == null) throw new AcException(ErrorStatus.NullObjectId, "eNullObjectId");
             if (id.IsErased && !openErased) throw new AcException(ErrorStatus.WasErased, "eWasErased");
+            if (mode == OpenMode.ForWrite && id.Target is Entity e && ((LayerTable)id.Database.LayerTableId.Target).Children.OfType<LayerTableRecord>().Any(l => l.IsLocked && string.Equals(l.Name, e.Layer, StringComparison.OrdinalIgnoreCase)))
+                throw new AcException(ErrorStatus.OnLockedLayer, "eOnLockedLayer");
             return id.Target;
         }
     }
@@ -167,7 +169,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => manager.GetObject(id, mode, false);
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => manager.GetObject(id, mode, openErased);
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayers) => manager.GetObject(id, mode, openErased);
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayers) => manager.GetObject(id, forceOpenOnLockedLayers ? OpenMode.ForRead : mode, openErased);
 
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
         {

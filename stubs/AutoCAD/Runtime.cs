@@ -8,7 +8,7 @@ namespace Autodesk.AutoCAD.Runtime
         public string GlobalName { get; }
     }
 
-    public enum ErrorStatus { InvalidInput = 3, KeyNotFound = 4, DuplicateKey = 5, WasErased = 6, NullObjectId = 7, InvalidSymbolTableName = 8 }
+    public enum ErrorStatus { InvalidInput = 3, KeyNotFound = 4, DuplicateKey = 5, WasErased = 6, NullObjectId = 7, InvalidSymbolTableName = 8, OnLockedLayer = 9 }
 
     public class Exception : System.Exception
     {

@@ -43,7 +43,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class RegAppTable : SymbolTable { }
     public class RegAppTableRecord : SymbolTableRecord { }
 
-    public class LayerTableRecord : SymbolTableRecord { }
+    public class LayerTableRecord : SymbolTableRecord { public bool IsLocked { get; set; } }
 
     public enum UnitsValue { Undefined = 0, Millimeters = 4 }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -74,6 +75,43 @@ namespace RackTools.Tests
                 Assert.Single(copies);
                 AssertOutline(copies[0].Outline, 75.85, 5, 483, 44);
                 Assert.Equal("R1, Unit 5, REAR", Location(cad, cam1));
+            }
+        }
+
+        [Fact]
+        public void FillRack_skips_the_devices_that_the_library_lacks_and_places_the_rest()
+        {
+            Cad.Library("Acme", new Cad.Device { Model = "X100", Width = 483, Height = 44, Depth = 300 });
+            File.Delete(Path.Combine(Path.GetFullPath(@"C:\Users\Public\SharedLibrary\"), "Nobody.xml")); // no library of that maker
+            using (Cad cad = new Cad())
+            {
+                DrawRack(cad);
+                string cam2 = cad.InsertDevice("300,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "USER=Yes", "LOCATION=");
+                string cam3 = cad.InsertDevice("300,100", "SYSNAME=CAM3", "MODEL=Acme X999", "USER=Yes", "LOCATION=");
+                string cam1 = InsertCam1(cad);
+                List<string> missing = new List<string>();
+                System.Action<CreateTerm.ErrorInformation> close = f => { missing.Add(f.Controls["label1"].Text); f.Close(); };
+                Cad.WhenShown<CreateTerm.ErrorInformation>(f => { close(f); Cad.WhenShown(close); });
+                FillRack(cad, cam2 + " " + cam3 + " " + cam1, "5", "Front");
+                Assert.Equal(new[] { "CAM2 - Nobody Z9 is not in the library", "CAM3 - Acme X999 is not in the library" }, missing);
+                Assert.Equal(new[] { "CAM1" }, Copies(cad).Select(c => c.Attributes["SYSNAME"]));
+                Assert.Equal("R1, Unit 5, FRONT", Location(cad, cam1));
+            }
+        }
+
+        [Fact]
+        public void FillRack_works_with_the_rack_frame_on_a_locked_layer()
+        {
+            Cad.Library("Acme", new Cad.Device { Model = "X100", Width = 483, Height = 44, Depth = 300 });
+            using (Cad cad = new Cad())
+            {
+                DrawRack(cad);
+                ((LayerTableRecord)((LayerTable)cad.Doc.Database.LayerTableId.GetObject(OpenMode.ForRead))["RackBorder"].GetObject(OpenMode.ForWrite)).IsLocked = true;
+                string cam1 = InsertCam1(cad);
+                FillRack(cad, cam1, "5", "Front");
+                FillRack(cad, cam1, "5", "Front");
+                Assert.Single(Copies(cad));
+                Assert.Equal("R1, Unit 5, FRONT", Location(cad, cam1));
             }
         }
 
