@@ -275,6 +275,8 @@ namespace ChangeFilters
         {
             Document acDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
             Database acDb = acDoc.Database;
+            Sysname = FullModel = Power = Location = IP_Addr = null;
+            User = "";
             using (Transaction tr = acDb.TransactionManager.StartTransaction())
             {
                 BlockReference br = (BlockReference)tr.GetObject(br_ObId, OpenMode.ForRead);
