@@ -116,12 +116,11 @@ namespace CreateTerm
                         if (bt.Has(NameOfBlock) == true)
                         {
                             String[] split = NameOfBlock.Split(new Char[] { '_' });
-                            // The name is split on '_' and split[1] is parsed, so a PatchName that
-                            // itself contains '_' makes split[1] the wrong piece. Convert.ToInt32
-                            // then throws if that piece is not numeric.
-                            int number = Convert.ToInt32(split[1]);
+                            // The number is the piece after the last '_', so a PatchName that
+                            // itself contains '_' is kept whole.
+                            int number = Convert.ToInt32(split[split.Length - 1]);
                             number++;
-                            NameOfBlock = split[0] + "_" + number;
+                            NameOfBlock = PatchName + "_" + number;
                             BlockName2 = NameOfBlock;
                         }
                         else
@@ -158,7 +157,7 @@ namespace CreateTerm
                     Point3d BasePoint;
 
                     // The user places the first block. BasePoint is kept in the static Position so
-                    // that the later rows are inserted at the same point.
+                    // that the later rows are inserted at the same point; a cancel adds no rows.
                     PromptResult jigRes = jig.DragMe(btrAdd.ObjectId, out BasePoint);
                     Position = BasePoint;
                     string convertDescription1 = "";
@@ -180,9 +179,9 @@ namespace CreateTerm
                         fullDescription = convertDescription1 +  fullDescription;
                     }
                     
-                    // The first reference and its attributes are created only if the jig was
-                    // accepted. The block definition itself stays in the table even after a
-                    // cancel.
+                    // The references, their attributes and the description update are made only
+                    // if the jig was accepted. The first block definition itself stays in the
+                    // table even after a cancel.
                     if(jigRes.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
                     { 
                         //Block Added
@@ -235,7 +234,7 @@ namespace CreateTerm
                     // Each further type gets its own block, offset down by 4 units per index. All
                     // of these blocks are inserted at Position, so the rows stack under the first
                     // one.
-                    for (int i = 1; i < Types.Count(); i++)
+                    for (int i = 1; i < Types.Count() && jigRes.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK; i++)
                     {
                         // The search restarts at "_1" each time, so it finds the next free number
                         // after the blocks already added in this run.
@@ -251,9 +250,9 @@ namespace CreateTerm
                             if (bt2.Has(NameOfBlock2) == true)
                             {
                                 String[] split = NameOfBlock2.Split(new Char[] { '_' });
-                                int number = Convert.ToInt32(split[1]);
+                                int number = Convert.ToInt32(split[split.Length - 1]);
                                 number++;
-                                NameOfBlock2 = split[0] + "_" + number;
+                                NameOfBlock2 = PatchName + "_" + number;
                                 BlockName3 = NameOfBlock2;
                             }
                             else
@@ -285,8 +284,6 @@ namespace CreateTerm
                         BlockTableRecord _modelSpace =
                             (BlockTableRecord)trans.GetObject(bt2[BlockTableRecord.ModelSpace],
                                                                 OpenMode.ForWrite);
-                        // These references are created even when the jig was cancelled, using the
-                        // Position kept from an earlier accepted placement or the default.
                         BlockReference br2 = new BlockReference(Position, btrAddId2);
             
                         _modelSpace.AppendEntity(br2);
@@ -320,17 +317,18 @@ namespace CreateTerm
                         AttributeAdd newATT6 = new AttributeAdd(attDefinition6, 1.8, "TERMWIDTH", RackWidth.ToString(), "TermName", new Point3d(0, (-4 * (i)) - 2, 0), true, btrAdd2, trans, br2);
                            //SEVEN attribute - Full Description
                         AttributeDefinition attDefinition7 = new AttributeDefinition();
-                        AttributeAdd newATT7 = new AttributeAdd(attDefinition7, 1.8, "FULL DESCRIPTION", fullDescription, "TermName", new Point3d(-1, -1.8, 0), true, btrAdd2, trans, br2);
+                        AttributeAdd newATT7 = new AttributeAdd(attDefinition7, 1.8, "FULL DESCRIPTION", fullDescription, "TermName", new Point3d(0, (-4 * (i)) - 2, 0), true, btrAdd2, trans, br2);
                         //EIGHT attribute - Term Depth
                         AttributeDefinition attDefinition8 = new AttributeDefinition();
-                        AttributeAdd newATT8 = new AttributeAdd(attDefinition8, 1.8, "TERMDEPTH", DepthOfPanel, "TermName", new Point3d(-1, -1.8, 0), true, btrAdd2, trans, br2);
+                        AttributeAdd newATT8 = new AttributeAdd(attDefinition8, 1.8, "TERMDEPTH", DepthOfPanel, "TermName", new Point3d(0, (-4 * (i)) - 2, 0), true, btrAdd2, trans, br2);
 
                     }
 
                     // This runs inside the outer transaction but opens its own nested transaction,
                     // so it can see the references added above and stamp the combined description
                     // on every strip of this name.
-                    ChangeTermDescription(PatchName, fullDescription);
+                    if (jigRes.Status == Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
+                        ChangeTermDescription(PatchName, fullDescription);
 
                     // Nothing above is saved to the drawing until this commit.
                     trans.Commit();
@@ -845,7 +843,7 @@ namespace CreateTerm
             AttributeCollection attCol = BRforLocation.AttributeCollection;
             foreach (ObjectId attId in attCol)
             {
-                AttributeReference attRef = (AttributeReference)trans.GetObject(attId, OpenMode.ForWrite);
+                AttributeReference attRef = (AttributeReference)trans.GetObject(attId, OpenMode.ForRead);
                 if (attRef.Tag.Equals("FULL DESCRIPTION"))
                 {
 

@@ -91,8 +91,8 @@ namespace CreateTerm
         }
 
         /// <summary>
-        /// KeyPress and MaxLength 2 keep typed text to 0 to 99. Empty text makes Convert.ToInt32
-        /// throw, so call this only after Create was enabled.
+        /// KeyPress and MaxLength 2 keep typed text to 0 to 99. Text that is not a whole number
+        /// makes Convert.ToInt32 throw, so call this only after Create was enabled.
         /// </summary>
         public int getStartNumber()
         {
@@ -238,7 +238,7 @@ namespace CreateTerm
         private void SetButton()
         {
             // Depth and unit are not required because getDepthOfPanel falls back to "80".
-            Create_BTN.Enabled = NameOfPanel_TextBox.Text != "" && StartNumber_TextBox.Text != "" && NumberOfUnits_TextBox.Text != "" && (FrontRadio.Checked || RearRadio.Checked) && SelectedConn_Listbox.Items.Count != 0 && (FullRack_Radio.Checked || HalfRack_Radio.Checked);
+            Create_BTN.Enabled = NameOfPanel_TextBox.Text != "" && int.TryParse(StartNumber_TextBox.Text, out _) && int.TryParse(NumberOfUnits_TextBox.Text, out _) && (FrontRadio.Checked || RearRadio.Checked) && SelectedConn_Listbox.Items.Count != 0 && (FullRack_Radio.Checked || HalfRack_Radio.Checked);
         }
 
         private void StartNumber_TextBox_KeyPress(object sender, KeyPressEventArgs e)

@@ -110,14 +110,12 @@ namespace CreatePatch
                         SymbolUtilityServices.ValidateSymbolName(SecondName, false);
                         if (blkTable.Has(SecondName))
                         {
-                            // The suffix is read from the second '_'-separated part, so a panel
-                            // name that itself contains '_' makes NameSplit[1] part of the name,
-                            // and Convert.ToInt32 throws. The rebuilt name also keeps only the
-                            // first part.
+                            // The suffix is read from the last '_'-separated part, so a panel
+                            // name that itself contains '_' is kept whole.
                             string[] NameSplit = SecondName.Split('_');
-                            int IntSplit = Convert.ToInt32(NameSplit[1]);
+                            int IntSplit = Convert.ToInt32(NameSplit[NameSplit.Length - 1]);
                             IntSplit += 1;
-                            SecondName = NameSplit[0] + "_" + IntSplit;
+                            SecondName = NameOfPatch + "_" + IntSplit;
                             reservedName = SecondName;
                         }
                         else
@@ -155,13 +153,12 @@ namespace CreatePatch
 
                     Point3d position;
                     // The jig previews the block that has just been defined. Position is stored in
-                    // a static field so that the extra panels use the same point even when the
-                    // drag is cancelled, which leaves Position at its default.
+                    // a static field so that the extra panels use the same point.
                     PromptResult pr = MBJ.DragMe(FirstSymbol.ObjectId, out position);
                     Position = position;
 
-                    // On a cancelled drag no first panel is inserted, but the loop below still
-                    // creates and inserts the extra panels.
+                    // On a cancelled drag no panel is inserted and no QUANTITY is changed; the
+                    // first block definition stays in the table.
                     if (pr.Status == PromptStatus.OK)
                     {
                         BlockTableRecord ModelSpace = (BlockTableRecord)ReserveTrans.GetObject(blkTable[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
@@ -208,7 +205,7 @@ namespace CreatePatch
                     // the first panel. Each extra panel is its own block, inserted at the same
                     // Position as the first, and its geometry is shifted down by z * 4 inside the
                     // block definition.
-                    for (int z = 1; z < Quantity; z++)
+                    for (int z = 1; z < Quantity && pr.Status == PromptStatus.OK; z++)
                     {
                     
                         // The candidate name restarts at "_1" for every panel and climbs past
@@ -225,9 +222,9 @@ namespace CreatePatch
                             if (blkTable1.Has(thirdName))
                             {
                                 string[] NameSplit = thirdName.Split('_');
-                                int IntSplit = Convert.ToInt32(NameSplit[1]);
+                                int IntSplit = Convert.ToInt32(NameSplit[NameSplit.Length - 1]);
                                 IntSplit += 1;
-                                thirdName = NameSplit[0] + "_" + IntSplit;
+                                thirdName = NameOfPatch + "_" + IntSplit;
                                 reservedName1 = thirdName;
                             }
                             else
@@ -298,9 +295,7 @@ namespace CreatePatch
                         AttributeAdd attribute6 = new AttributeAdd(OctaveAttDefinition6, 1.8, "PATCHWIDTH", RackWidth.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
                         AttributeDefinition OctaveAttDefinition7 = new AttributeDefinition();
-                        // PATCHDEPTH keeps the first panel's offset (-1, -1.8) instead of the -z*4
-                        // offset that the other attributes use.
-                        AttributeAdd attribute7 = new AttributeAdd(OctaveAttDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeAdd attribute7 = new AttributeAdd(OctaveAttDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
                     }
 
@@ -308,7 +303,8 @@ namespace CreatePatch
                     // every reference whose PATCHNAME equals NameOfPatch. With start 5 and 3
                     // panels that is 7. It runs inside the open outer transaction, so it sees the
                     // blocks added above before they are committed.
-                    findQuantity(NameOfPatch, StartNumber+Quantity-1);
+                    if (pr.Status == PromptStatus.OK)
+                        findQuantity(NameOfPatch, StartNumber+Quantity-1);
 
                     ReserveTrans.Commit();
                    

@@ -116,7 +116,7 @@ namespace CreatePatch
         private void SetButton()
         {
             // Depth and unit are not required because getDepthOfPanel falls back to "80".
-            Create_BTN.Enabled = NameOfPanel_TextBox.Text != "" && StartNumber_TextBox.Text != "" && Quantity_TextBox.Text != "" && Type_TextBox.Text != "" && NumberOfUnits_TextBox.Text != "" && (FrontRadio.Checked || RearRadio.Checked) && (FullRack_Radio.Checked || HalfRack_Radio.Checked);
+            Create_BTN.Enabled = NameOfPanel_TextBox.Text != "" && int.TryParse(StartNumber_TextBox.Text, out _) && int.TryParse(Quantity_TextBox.Text, out _) && Type_TextBox.Text != "" && int.TryParse(NumberOfUnits_TextBox.Text, out _) && (FrontRadio.Checked || RearRadio.Checked) && (FullRack_Radio.Checked || HalfRack_Radio.Checked);
         }
 
         private void Input_Changed(object sender, EventArgs e)

@@ -34,5 +34,39 @@ namespace RackTools.Tests
                 }
             }
         }
+
+        [Fact]
+        public void CreatePatch_with_a_cancelled_placement_adds_no_panels_and_keeps_the_quantity()
+        {
+            using (Cad cad = new Cad())
+            {
+                cad.CreatePatch("10,20", "1", "RJ45");
+                cad.CreatePatch("", "3", "RJ45");
+                Assert.Equal("1", Cad.Attributes(Assert.Single(cad.ModelSpace<BlockReference>()))["QUANTITY"]);
+            }
+        }
+
+        [Fact]
+        public void CreatePatch_takes_only_numbers_and_numbers_a_name_with_an_underscore_past_its_existing_blocks()
+        {
+            using (Cad cad = new Cad())
+            {
+                bool enabled = true;
+                cad.Type("A_B_1", "0,0", "").Command("-INSERT");
+                Cad.WhenShown<PatchForm>(form =>
+                {
+                    foreach (var (box, text) in new[] { ("NameOfPanel", "A_B"), ("StartNumber", "1"), ("Quantity", "\u0662"), ("Type", "RJ45"), ("NumberOfUnits", "1") })
+                        Cad.Control<TextBox>(form, box + "_TextBox").Text = text;
+                    Cad.Control<RadioButton>(form, "FrontRadio").Checked = true;
+                    Cad.Control<RadioButton>(form, "FullRack_Radio").Checked = true;
+                    enabled = Cad.Control<Button>(form, "Create_BTN").Enabled;
+                    Cad.Control<TextBox>(form, "Quantity_TextBox").Text = "2";
+                    Cad.Control<Button>(form, "Create_BTN").PerformClick();
+                });
+                cad.Type("0,0").Command("CREATEPATCH");
+                Assert.False(enabled, "Create was enabled for a quantity that is no number");
+                Assert.Equal(new[] { "A_B_1", "A_B_2", "A_B_3" }, cad.ModelSpace<BlockReference>().Select(p => p.Name));
+            }
+        }
     }
 }
