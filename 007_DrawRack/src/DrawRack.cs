@@ -108,9 +108,8 @@ namespace DrawRack
             if (inches_RBTN.Checked == true)
             {
                 // Multiplies by 25.4, so the number typed in inches becomes millimetres despite
-                // the method name; 30 in gives 762.0. Throws FormatException when the text does
-                // not parse, for example a lone "." or "1.2.3", which the key filter still lets
-                // through.
+                // the method name; 30 in gives 762.0. The view buttons stay disabled while the
+                // text does not parse as a number.
                 RackDepth_Inch = (Math.Round(Convert.ToDouble(RackDepth_Textbox.Text) * 25.4, 1)).ToString();
             }
             else
@@ -383,7 +382,7 @@ namespace DrawRack
             bool InchSelect = inches_RBTN.Checked;
             string RackName_Textbox2 = RackName_Textbox.Text;
             // The unit box has MaxLength 3 and accepts digits only, so typed values run from 0 to
-            // 999. An empty box cannot reach here because the buttons stay disabled.
+            // 999. An empty or non-numeric box cannot reach here because the buttons stay disabled.
             double Quantity_Textbox2 = Convert.ToDouble(Quantity_Textbox.Text);
             string RackDepth_Textbox2 = RackDepth_Textbox.Text;
 
@@ -422,9 +421,11 @@ namespace DrawRack
                     // Reuses the SIZE and DEPTH attribute text of the matching view, so every view
                     // of one rack name keeps the same height. Rack_Depth was already worked out
                     // from the text box, though, and is passed on unchanged. Throws when SIZE is
-                    // empty or not a number.
+                    // empty or not a number. The DEPTH text already carries its own inch mark, if
+                    // any, so no second one is added.
                     Quantity_Textbox2 = Convert.ToDouble(RNs2_SIZE);
                     RackDepth_Textbox2 = RNs2_DEPTH;
+                    InchSelect = false;
                     // The object is created only for its constructor's side effects, and the
                     // reference is not used after that.
                     RackFront aa = new RackFront(Quantity_Textbox2, RackName_Textbox2, UnitSize, RackWidth, Rack_Depth, InchSelect, RackDepth_Textbox2);
@@ -433,6 +434,7 @@ namespace DrawRack
                 {
                     Quantity_Textbox2 = Convert.ToDouble(RNs3_SIZE);
                     RackDepth_Textbox2 = RNs3_DEPTH;
+                    InchSelect = false;
                     RackFront aa = new RackFront(Quantity_Textbox2, RackName_Textbox2, UnitSize, RackWidth, Rack_Depth, InchSelect, RackDepth_Textbox2);
                 }
                 else
@@ -481,12 +483,14 @@ namespace DrawRack
                 {
                     Quantity_Textbox2 = Convert.ToDouble(RNs2_SIZE);
                     RackDepth_Textbox2 = RNs2_DEPTH;
+                    InchSelect = false;
                     RackRear aa = new RackRear(Quantity_Textbox2, RackName_Textbox2, UnitSize, RackWidth, Rack_Depth, InchSelect, RackDepth_Textbox2);
                 }
                 else if (RNs3 & RVs3)
                 {
                     Quantity_Textbox2 = Convert.ToDouble(RNs3_SIZE);
                     RackDepth_Textbox2 = RNs3_DEPTH;
+                    InchSelect = false;
                     RackRear aa = new RackRear(Quantity_Textbox2, RackName_Textbox2, UnitSize, RackWidth, Rack_Depth, InchSelect, RackDepth_Textbox2);
                 }
                 else
@@ -530,12 +534,14 @@ namespace DrawRack
                 {
                     Quantity_Textbox2 = Convert.ToDouble(RNs2_SIZE);
                     RackDepth_Textbox2 = RNs2_DEPTH;
+                    InchSelect = false;
                     RackSide aa = new RackSide(Quantity_Textbox2, RackName_Textbox2, UnitSize, Rack_Width, Rack_Depth, InchSelect, RackDepth_Textbox2);
                 }
                 else if (RNs3 & RVs3)
                 {
                     Quantity_Textbox2 = Convert.ToDouble(RNs3_SIZE);
                     RackDepth_Textbox2 = RNs3_DEPTH;
+                    InchSelect = false;
                     RackSide aa = new RackSide(Quantity_Textbox2, RackName_Textbox2, UnitSize, Rack_Width, Rack_Depth, InchSelect, RackDepth_Textbox2);
                 }
                 else
@@ -574,20 +580,21 @@ namespace DrawRack
         }
         private void SetButtonFront()
         {
-            // Nothing checks that the values are in range. Quantity "0" or depth "." passes here
-            // and only fails later or draws an empty rack. The width check is needed because
+            // Nothing checks that the values are in range: quantity "0" passes here and draws an
+            // empty rack. Text that is not a number, such as depth "." or "1.2.3", which the key
+            // filter lets through, keeps the buttons disabled. The width check is needed because
             // neither width radio starts out checked.
-            bool readyface = (RackName_Textbox.Text != "" && Quantity_Textbox.Text != "" && RackDepth_Textbox.Text != "" && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
+            bool readyface = (RackName_Textbox.Text != "" && double.TryParse(Quantity_Textbox.Text, out _) && double.TryParse(RackDepth_Textbox.Text, out _) && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
             Front.Enabled = (readyface);
         }
         private void SetButtonSide()
         {
-            bool readyface = (RackName_Textbox.Text != "" && Quantity_Textbox.Text != "" && RackDepth_Textbox.Text != "" && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
+            bool readyface = (RackName_Textbox.Text != "" && double.TryParse(Quantity_Textbox.Text, out _) && double.TryParse(RackDepth_Textbox.Text, out _) && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
             Side.Enabled = (readyface);
         }
         private void SetButtonRear()
         {
-            bool readyface = (RackName_Textbox.Text != "" && Quantity_Textbox.Text != "" && RackDepth_Textbox.Text != "" && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
+            bool readyface = (RackName_Textbox.Text != "" && double.TryParse(Quantity_Textbox.Text, out _) && double.TryParse(RackDepth_Textbox.Text, out _) && (FullRack_Radio.Checked == true || HalfRack_Radio.Checked == true));
             Rear.Enabled = (readyface);
         }
         private void RackName_Textbox_TextChanged(object sender, EventArgs e)

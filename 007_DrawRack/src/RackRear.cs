@@ -81,9 +81,9 @@ namespace DrawRack
                     //List of All New Entities Meant to Be Joined Into A Block
                     RearRack(NameOfRack, RackHeight, RackWidth, ents);
 
-                    Lines_Square_Ins(ents, NumberOfUnits, RackWidth);
+                    Lines_Square_Ins(ents, NumberOfUnits, RackWidth, UnitSize);
 
-                    Numbers(ents, NumberOfUnits, RackWidth);
+                    Numbers(ents, NumberOfUnits, RackWidth, UnitSize);
 
                     // Entities go into the block record before being registered with the
                     // transaction.
@@ -190,17 +190,17 @@ namespace DrawRack
             return ents;
         }
 
-        private DBObjectCollection Lines_Square_Ins(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
+        private DBObjectCollection Lines_Square_Ins(DBObjectCollection ents, double NumberOfUnits, double RackWidth, double UnitSize)
         {
-            // Produces NumberOfUnits + 1 ticks spaced 4.4 downward from y = 0, each 2 units long,
-            // left of the outline. 42 units give 43 ticks ending at y = -184.8. Fractional counts
-            // are truncated.
+            // Produces NumberOfUnits + 1 ticks spaced UnitSize downward from y = 0, each 2 units
+            // long, left of the outline. 42 units of 4.4 give 43 ticks ending at y = -184.8.
+            // Fractional counts are truncated.
             for (int i = (int)NumberOfUnits; i >= 0; i--)
             {
                 Point3d[] pt = new Point3d[2]
                 {
-                    new Point3d(-1*RackWidth/2,-i*4.4,0),
-                    new Point3d(-1*RackWidth/2-2,-i*4.4,0)
+                    new Point3d(-1*RackWidth/2,-i*UnitSize,0),
+                    new Point3d(-1*RackWidth/2-2,-i*UnitSize,0)
                 };
 
                 Autodesk.AutoCAD.DatabaseServices.Line ln = new Autodesk.AutoCAD.DatabaseServices.Line(pt[0], pt[1]) { Layer = "RackLines" };
@@ -211,7 +211,7 @@ namespace DrawRack
             return ents;
         }
 
-        private DBObjectCollection Numbers(DBObjectCollection ents, double NumberOfUnits, double RackWidth)
+        private DBObjectCollection Numbers(DBObjectCollection ents, double NumberOfUnits, double RackWidth, double UnitSize)
         {
             for (int i = 0; i < (int)NumberOfUnits; i++)
             {
@@ -225,9 +225,10 @@ namespace DrawRack
                 att.TextString = (NumberOfUnits - i).ToString();
                 att.Height = 2;
 
-                // Each label is placed 3.2 below its upper tick, within the 4.4 slot. It is
-                // right-aligned to the tick's outer end.
-                Point3d point = new Point3d(-1 * RackWidth / 2 - 2, -i * 4.4 - 3.2, 0);
+                // Each label's baseline is placed 1 below the middle of its slot, centring the
+                // 2-high text: 3.2 below the upper tick of a 4.4 slot. It is right-aligned to the
+                // tick's outer end.
+                Point3d point = new Point3d(-1 * RackWidth / 2 - 2, -i * UnitSize - UnitSize / 2 - 1, 0);
 
                 att.HorizontalMode = TextHorizontalMode.TextRight;
 

@@ -57,9 +57,9 @@ namespace DrawRack
                     SideRack(RackHeight, RackWidth, ents);
 
                     // The unit ticks and numbers are those of the front view.
-                    RackFront.Lines_Square_Ins(ents, NumberOfUnits, RackWidth);
+                    RackFront.Lines_Square_Ins(ents, NumberOfUnits, RackWidth, UnitSize);
 
-                    RackFront.Numbers(ents, NumberOfUnits, RackWidth);
+                    RackFront.Numbers(ents, NumberOfUnits, RackWidth, UnitSize);
 
                     foreach (Entity ent in ents)
                     {
