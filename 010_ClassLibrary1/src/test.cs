@@ -85,12 +85,13 @@ namespace ClassLibrary1
                 BlockTable bt;
                 bt = tr.GetObject(db.BlockTableId, OpenMode.ForWrite) as BlockTable;
 
-                // Walks every block table record, not only model space, so blocks nested in other
-                // definitions are indexed too.
+                // Walks the layout records only: blocks nested in other definitions have
+                // definition-space extents, which cable ends must not match.
                 foreach (ObjectId ObjId in bt)
                 {
                     BlockTableRecord btr;
                     btr = tr.GetObject(ObjId, OpenMode.ForRead) as BlockTableRecord;
+                    if (!btr.IsLayout) continue;
                     foreach (ObjectId btrId in btr)
                     {
                         // Sysname is static and only assigned when a matching tag is found, so it
@@ -98,7 +99,7 @@ namespace ClassLibrary1
                         // one.
                         Sysname = "";
                         attrBR(btrId);
-                        DBObject dbObj = tr.GetObject(btrId, OpenMode.ForWrite);
+                        DBObject dbObj = tr.GetObject(btrId, OpenMode.ForRead);
                         if (dbObj is BlockReference)
                         {
                             try
@@ -162,8 +163,8 @@ namespace ClassLibrary1
                     {
                         if (so != null)
                         {
-                            // Open the selected object for write 
-                            Entity ent = txrf.GetObject(so.ObjectId, OpenMode.ForWrite) as Entity;
+                            // Open the selected object for read 
+                            Entity ent = txrf.GetObject(so.ObjectId, OpenMode.ForRead) as Entity;
                             if (ent != null)
                             {
 
@@ -476,19 +477,19 @@ namespace ClassLibrary1
                             }
 
                             // The three lists were filled in step, so index i refers to the same
-                            // label in each. orderList is keyed by distance, so two labels at
-                            // exactly the same distance would collide on Add.
+                            // label in each. orderList is keyed by distance, so of two labels at
+                            // exactly the same distance the later one is kept.
                             for (int i = 0; i < listdistAttr.Count; i++)
                             {
-                                orderList.Add(listdistAttr[i], forOIds[i]);
+                                orderList[listdistAttr[i]] = forOIds[i];
                                 distXOIdes.Add(forOIds[i], ___distX[i]);
                                 distYOIdes.Add(forOIds[i], ___distY[i]);
                             }
 
                             var orderEntries = orderList.OrderBy(x => x.Key);
                             // Labels whose mid-height lies within 1 unit of the cable end are
-                            // treated as being on the cable's own row.
-                            var answerForX = distYOIdes.Where(e => Math.Abs(e.Value) < 1);
+                            // treated as being on the cable's own row, in rising X offset.
+                            var answerForX = distYOIdes.Where(e => Math.Abs(e.Value) < 1).OrderBy(e => distXOIdes[e.Key]);
 
                             //Далее идет поиск ближайшей марки кабеля для блока1
 
@@ -614,7 +615,7 @@ namespace ClassLibrary1
                             var answerForY1 = distYOIdes.Where(e => (Math.Abs(e.Value) > 0.5));
 
 
-                            if (flag_block1_sysname == false)
+                            if (flag_block1_sysname == false && answerForY1.Count() > 1)
                             {
                                 double val = 0;
                                 distXOIdes.TryGetValue(answerForY1.ElementAt(0).Key, out val);
@@ -648,6 +649,12 @@ namespace ClassLibrary1
 
 
                                 }
+                            }
+                            else if (flag_block1_sysname == false)
+                            {
+                                // With fewer than two labels off the row, the one there is, if any, is
+                                // taken; with none the empty field is still written.
+                                patchnameIn += answerForY1.Any() ? (tr1.GetObject(answerForY1.ElementAt(0).Key, OpenMode.ForRead) as MText).Text + "|" : "|";
                             }
 
                             ////////--------------END nearest PATCHNAME for polylines -------------
@@ -822,13 +829,13 @@ namespace ClassLibrary1
 
                             for (int i = 0; i < listdistAttr.Count; i++)
                             {
-                                orderList.Add(listdistAttr[i], forOIds[i]);
+                                orderList[listdistAttr[i]] = forOIds[i];
                                 distXOIdes.Add(forOIds[i], ___distX[i]);
                                 distYOIdes.Add(forOIds[i], ___distY[i]);
                             }
 
                             var orderEntries = orderList.OrderBy(x => x.Key);
-                            var answerForX = distYOIdes.Where(e => Math.Abs(e.Value) < 1);
+                            var answerForX = distYOIdes.Where(e => Math.Abs(e.Value) < 1).OrderByDescending(e => distXOIdes[e.Key]);
 
 
                             string sysnameOut = "";
@@ -841,8 +848,8 @@ namespace ClassLibrary1
                                 double val1 = 0;
                                 distXOIdes.TryGetValue(answerForX.ElementAt(1).Key, out val1);
 
-                                // On the start end the tie-break is reversed: of the first two
-                                // labels on the row, the larger or equal X offset is taken.
+                                // On the start end the tie-break is reversed: of the labels on the
+                                // row, the largest X offset is taken.
                                 if (val >= val1)
                                 {
                                     if (flag_block2_sysname)
@@ -949,7 +956,7 @@ namespace ClassLibrary1
                             var answerForY1 = distYOIdes.Where(e => (Math.Abs(e.Value) > 0.5));
 
 
-                            if (flag_block2_sysname == false)
+                            if (flag_block2_sysname == false && answerForY1.Count() > 1)
                             {
                                 double val = 0;
                                 distXOIdes.TryGetValue(answerForY1.ElementAt(0).Key, out val);
@@ -984,6 +991,12 @@ namespace ClassLibrary1
 
 
                                 }
+                            }
+                            else if (flag_block2_sysname == false)
+                            {
+                                // With fewer than two labels off the row, the one there is, if any, is
+                                // taken; with none the empty field is still written.
+                                patchnameOut += answerForY1.Any() ? (tr1.GetObject(answerForY1.ElementAt(0).Key, OpenMode.ForRead) as MText).Text + "|" : "|";
                             }
 
 

@@ -44,5 +44,42 @@ namespace RackTools.Tests
                 }
             }
         }
+
+        [Theory]
+        [InlineData("OUT", "CAM1||CAM1|", "P1|||Panel")]
+        [InlineData("IN", "P1|||Panel", "CAM1||CAM1|")]
+        public void SelectObjectsOnscreen_records_a_panel_end_that_has_no_port_labels(string side, string outRecord, string inRecord)
+        {
+            using (Cad cad = new Cad())
+            {
+                string cam1 = cad.InsertDevice("0,0", "SYSNAME=CAM1");
+                cad.Type("PANEL", "40,0", "PATCHNAME=P1", "").Command("-INSERT");
+                // From CAM1's right edge to P1's left edge; IN turns it round, so P1 is at its start.
+                cad.Type("6,1", "40,1", "").Command("PLINE");
+                cad.Type("C", "1", side, cam1, cad.ModelSpace<Polyline>().Single().Handle.ToString());
+                cad.Command("SELECTOBJECTSONSCREEN");
+
+                string record = "CABLE_NUMBER C01 " + outRecord + " " + inRecord;
+                Assert.Equal(new[] { record, record }, cad.ModelSpace<MText>().Select(m => string.Join(" ", m.XData.AsArray().Select(v => v.Value))));
+            }
+        }
+
+        [Theory]
+        [InlineData("IN", "-30,-1.5", "0,-1.5", "|||||", "CAM1||ABCD||ABCD")]
+        [InlineData("OUT", "6,1", "36,1", "CAM1||CAM1||ABCD", "|||||")]
+        public void SelectObjectsOnscreen_reads_a_device_whose_labels_are_equally_far_from_the_cable_end(string side, string first, string last, string outRecord, string inRecord)
+        {
+            using (Cad cad = new Cad())
+            {
+                // Its labels' lower left corners (0,0) and (0,-3) are 1.5 from 0,-1.5, their upper right ones (6,2.5) and (6,-0.5) 1.5 from 6,1.
+                string cam1 = cad.InsertDevice("0,0", "SYSNAME=CAM1", "LOCATION=ABCD");
+                cad.Type(first, last, "").Command("PLINE");
+                cad.Type("C", "1", side, cam1, cad.ModelSpace<Polyline>().Single().Handle.ToString());
+                cad.Command("SELECTOBJECTSONSCREEN");
+
+                string record = "CABLE_NUMBER C01 " + outRecord + " " + inRecord;
+                Assert.Equal(new[] { record, record }, cad.ModelSpace<MText>().Select(m => string.Join(" ", m.XData.AsArray().Select(v => v.Value))));
+            }
+        }
     }
 }
