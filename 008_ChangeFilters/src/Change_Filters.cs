@@ -308,7 +308,7 @@ namespace ChangeFilters
                     {
                         Location = attRef.TextString;
                     }
-                    if (attRef.Tag.Contains("IP"))
+                    if (attRef.Tag.StartsWith("IP"))
                     {
                         IP_Addr = attRef.TextString;
                     }

@@ -31,7 +31,7 @@ namespace RackTools.Tests
             Cad.Library("Acme", new Cad.Device { Model = "X100", INs = @"VideoD:2_SDI(In\LAN:1_RJ45(Ctrl", OUTs = @"VideoD:1_SDI(Out" });
             using (Cad cad = new Cad())
             {
-                cad.InsertDevice("0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes");
+                cad.InsertDevice("0,0", "SYSNAME=CAM1", "MODEL=Acme X100", "USER=Yes", "IP=cam1.local", "DESCRIPTION=Front");
                 cad.InsertDevice("0,50", "SYSNAME=CAM2", "MODEL=Nobody Z9", "USER=Yes");
                 cad.Type("ALL");
                 cad.Command("GETRACKINFO");
@@ -49,6 +49,7 @@ namespace RackTools.Tests
                 {
                     Assert.Equal("CAM1", Cad.Attributes(br)["SYSNAME"]);
                     Assert.Equal("Acme X100", Cad.Attributes(br)["MODEL"]);
+                    Assert.Equal("cam1.local", Cad.Attributes(br)["IP"]);
                 }
                 Assert.Equal(new[] { "VideoD_Conn", "VideoD_Conn", "LAN_Conn" }, Side(all, -22));
                 Assert.Equal(new[] { "VideoD_Conn" }, Side(all, 22));
