@@ -29,6 +29,15 @@ namespace RackTools.Tests
                 cad.Command("PLINE");
 
                 BlockReference cam1 = cad.ModelSpace<BlockReference>()[1];
+                // CAM1 lies on a locked layer: the command only reads it.
+                using (Transaction tr = cad.Doc.Database.TransactionManager.StartTransaction())
+                {
+                    LayerTableRecord locked = new LayerTableRecord { Name = "Locked", IsLocked = true };
+                    ((LayerTable)tr.GetObject(cad.Doc.Database.LayerTableId, OpenMode.ForWrite)).Add(locked);
+                    tr.AddNewlyCreatedDBObject(locked, true);
+                    tr.Commit();
+                }
+                cam1.Layer = "Locked";
                 Polyline cable = cad.ModelSpace<Polyline>().Single();
                 cad.Type("C", "1", "OUT", cam1.Handle.ToString(), cable.Handle.ToString());
                 cad.Command("SELECTOBJECTSONSCREEN");
