@@ -151,7 +151,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (id.Target == null) throw new AcException(ErrorStatus.NullObjectId, "eNullObjectId");
             if (id.IsErased && !openErased) throw new AcException(ErrorStatus.WasErased, "eWasErased");
-            if (mode == OpenMode.ForWrite && id.Target is Entity e && ((LayerTable)id.Database.LayerTableId.Target).Children.OfType<LayerTableRecord>().Any(l => l.IsLocked && string.Equals(l.Name, e.Layer, StringComparison.OrdinalIgnoreCase)))
+            if (mode == OpenMode.ForWrite && id.Target is Entity e && id.Database.LayerTableId.Target is LayerTable layers && layers.Has(e.Layer) && ((LayerTableRecord)layers[e.Layer].Target).IsLocked)
                 throw new AcException(ErrorStatus.OnLockedLayer, "eOnLockedLayer");
             return id.Target;
         }
