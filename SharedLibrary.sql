@@ -1,5 +1,5 @@
 -- The device library: one SQLite file a manufacturer, C:\Users\Public\SharedLibrary\<Manufacturer>.xml,
--- with the tables that ZenvaVan (001 MainWindow.xaml.cs) creates for a new base.
+-- with the tables that ZenvaVan (MainWindow.xaml.cs) creates for a new base.
 -- Example: sqlite3 'C:\Users\Public\SharedLibrary\Acme.xml' < SharedLibrary.sql
 create table IF NOT EXISTS [Full_Table] ([Manufacturer] STRING, [Model] STRING, [Comment] STRING, [Manuf] STRING, [Mod] STRING, [Sysname] STRING, [INs] STRING, [OUTs] STRING, [Width] DOUBLE, [Height] DOUBLE, [Depth] DOUBLE, [Power] DOUBLE, [Options] STRING DEFAULT No,[Options_Hard] STRING DEFAULT No, [Type] STRING DEFAULT Square, [User] STRING Default Yes);
 create table IF NOT EXISTS [Options] ([ID] INTEGER PRIMARY KEY AUTOINCREMENT, [Manufacturer] STRING, [Model] STRING, [OptName] STRING, [Comment] STRING, [Counter_Options] STRING);

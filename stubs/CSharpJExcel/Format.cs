@@ -1,4 +1,4 @@
-// Stand-in for CSharpJExcel (not the real library): the format constants that 002 GetSpec
+// Stand-in for CSharpJExcel (not the real library): the format constants that GetSpec
 // uses, as NPOI's values.
 using NPOI.HSSF.Util;
 

@@ -1,5 +1,5 @@
 // Stand-in for CSharpJExcel (not the real library): the workbook, cell and column view members
-// that 002 GetSpec calls, over an NPOI HSSF workbook read from or written to a .xls file.
+// that GetSpec calls, over an NPOI HSSF workbook read from or written to a .xls file.
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

@@ -1,5 +1,5 @@
 // Stand-in for CSharpJExcel (not the real library): the writable workbook, sheet, cells and cell
-// format that 002 GetSpec uses, kept in an NPOI HSSF workbook and saved as a .xls file.
+// format that GetSpec uses, kept in an NPOI HSSF workbook and saved as a .xls file.
 using System.Collections.Generic;
 using System.IO;
 using NPOI.HSSF.UserModel;

@@ -1,4 +1,4 @@
-// Stand-in for the RTree library, not the library itself: the members that 010 calls, over a
+// Stand-in for the RTree library, not the library itself: the members that ClassLibrary1 calls, over a
 // plain list of rectangles searched one by one.
 using System;
 using System.Collections.Generic;
