@@ -337,8 +337,7 @@ namespace ZenvaVan
             {
             string BaseName = Base_Name_Creator.getBaseName();
             //увеличение счётчика наличия элемента в листбоксе если элемент существует
-            int CounterStack = 0;
-            CounterStack = CheckIfBaseExists(BaseName, Listbox_Base);
+            int CounterStack = CheckIfBaseExists(BaseName, Listbox_Base);
             if (CounterStack > 0)
             {
                 Added added = new Added("Base " + BaseName + " is already in list of bases");
@@ -659,8 +658,8 @@ namespace ZenvaVan
         private void Button_Devices_Add_Click(object sender, RoutedEventArgs e)
         {
             string BaseName = getBaseName();
-            DataRowView Temp1 = getTableName();
-            Table = Temp1[0].ToString();
+            DataRowView TableRow = getTableRow();
+            Table = TableRow[0].ToString();
             // The dialog inserts the device itself; the list is reloaded afterwards whatever its
             // result.
             CreateDevice DeviceCreator = new CreateDevice(BaseName, Table, Address_Of_Bases);
@@ -671,19 +670,15 @@ namespace ZenvaVan
         /*----------------------------------- Gets the value of the parameters -----------------------------------*/
         public string getBaseName()
         {
-            string BaseName = "";
-            BaseName = Listbox_Base.SelectedValue.ToString();
-            return BaseName;
+            return Listbox_Base.SelectedValue.ToString();
         }
-        public DataRowView getTableName()
+        public DataRowView getTableRow()
         {
-            DataRowView Temp = (DataRowView)Listbox_Tables.SelectedValue;
-            return Temp;
+            return (DataRowView)Listbox_Tables.SelectedValue;
         }
-        public DataRowView getDeviceName()
+        public DataRowView getDeviceRow()
         {
-            DataRowView Temp = (DataRowView)Listbox_Devices.SelectedValue;
-            return Temp;
+            return (DataRowView)Listbox_Devices.SelectedValue;
         }
         /*----------------------------------- Check whether the folder and its contents exist -----------------------------------*/
         private void CheckFolderExist(string Path)
@@ -696,11 +691,10 @@ namespace ZenvaVan
         }
         private void CheckFolderForFalseStart(string Path)
         {
-            string path = Path;
             // Files starting with "._" are deleted at startup so they do not appear as bases,
             // since the listing below takes every *.xml file.
             string searchPattern = "._*.xml";
-            string[] files = Directory.GetFiles(path, searchPattern);
+            string[] files = Directory.GetFiles(Path, searchPattern);
             foreach (string filename in files)
                 File.Delete(filename);
         }
@@ -975,9 +969,9 @@ namespace ZenvaVan
         {
             if (Listbox_Devices.SelectedValue == null) return;
             string BaseName = getBaseName();
-            DataRowView TableRow = getTableName();
+            DataRowView TableRow = getTableRow();
             string TableName = TableRow[0].ToString();
-            DataRowView DeviceRow = getDeviceName();
+            DataRowView DeviceRow = getDeviceRow();
             string DeviceName = DeviceRow[0].ToString();
             AreYouSure delete = new AreYouSure("Are you really want to delete " + DeviceName + " device?");
             delete.ShowDialog();
@@ -1018,9 +1012,8 @@ namespace ZenvaVan
         {
             for (int i = 0; i < Listbox_Base.Items.Count; i++)
             {
-                string BaseName = "";
                 // Each base is handled as in the single-base sync, but without a message per base.
-                BaseName = Listbox_Base.Items.GetItemAt(i).ToString();
+                string BaseName = Listbox_Base.Items.GetItemAt(i).ToString();
                 if (!System.IO.File.Exists("C:\\Users\\Public\\SharedLibrary\\" + BaseName + ".xml"))
                 {
                     System.IO.File.Copy(Address_Of_Bases + "\\" + BaseName + ".xml", "C:\\Users\\Public\\SharedLibrary\\" + BaseName + ".xml");
@@ -1081,9 +1074,9 @@ namespace ZenvaVan
         {
             if (Listbox_Devices.SelectedValue == null) return;
             string BaseName = getBaseName();
-            DataRowView TableRow = getTableName();
+            DataRowView TableRow = getTableRow();
             Table = TableRow[0].ToString();
-            DataRowView DeviceRow = getDeviceName();
+            DataRowView DeviceRow = getDeviceRow();
             Device = DeviceRow[0].ToString();
             string EditManuf = "";
             string EditMod = "";

@@ -56,8 +56,8 @@ namespace ElmeDor
 
         private void Add_SoftOption_BTN_Click(object sender, RoutedEventArgs e)
         {
-            AddSoftOption procedure_process = new AddSoftOption(Database_local, Device_local, Address_Of_Bases_local);
-            procedure_process.ShowDialog();
+            AddSoftOption OptionCreator = new AddSoftOption(Database_local, Device_local, Address_Of_Bases_local);
+            OptionCreator.ShowDialog();
             FillSoftOptLB(Database_local, Device_local, Listbox_SoftOptions, Address_Of_Bases_local);
         }
     }
