@@ -12,7 +12,7 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Internal;
 using Autodesk.AutoCAD.Colors;
 using PathFinder;
-using Attribute_Add = CreateTerm.AttributeAdd;
+using CreateTerm;
 
 namespace ChangeFilters
 {
@@ -47,11 +47,6 @@ namespace ChangeFilters
             // writes outside a command need the lock.
             using (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
             {
-                Ins1 = "";
-                Outs1 = "";
-                manuf = "";
-                mod = "";
-                typeofsignal1 = null;
                 Ins1 = Ins;
                 Outs1 = Outs;
                 typeofsignal1 = typeofsignal;
@@ -90,8 +85,7 @@ namespace ChangeFilters
                     } while (bt.Has(RemoveSpecialCharacters(block_name)));
                     //New block
                     BlockTableRecord btr = new BlockTableRecord();
-                    string blockName1 = RemoveSpecialCharacters(blockName);
-                    btr.Name = blockName1;
+                    btr.Name = RemoveSpecialCharacters(blockName);
 
                     bt.UpgradeOpen();
                     Autodesk.AutoCAD.ApplicationServices.Core.Application.UpdateScreen();
@@ -128,26 +122,26 @@ namespace ChangeFilters
                         tr.AddNewlyCreatedDBObject(acBlkRef, true);
 
                         AttributeDefinition attdef_name = new AttributeDefinition();
-                        Attribute_Add attr_Sysname = new Attribute_Add(attdef_name, 2.5, "SYSNAME", Sysname,
+                        AttributeAdd attr_Sysname = new AttributeAdd(attdef_name, 2.5, "SYSNAME", Sysname,
                             "Device_Sysname", new Point3d(0, 3, 0), false, btr, tr, acBlkRef);
 
                         AttributeDefinition attdef_Loc = new AttributeDefinition();
-                        Attribute_Add attr_Location = new Attribute_Add(attdef_Loc, 2.0, "LOCATION", Location,
+                        AttributeAdd attr_Location = new AttributeAdd(attdef_Loc, 2.0, "LOCATION", Location,
                             "Comment", new Point3d(0, -height - 1, 0), false, btr, tr, acBlkRef);
 
                         AttributeDefinition attdef_IP = new AttributeDefinition();
-                        Attribute_Add attr_IP = new Attribute_Add(attdef_IP, 2.0, "IP", IP_Addr,
+                        AttributeAdd attr_IP = new AttributeAdd(attdef_IP, 2.0, "IP", IP_Addr,
                             "Comment", new Point3d(0, -height - 4, 0), false, btr, tr, acBlkRef);
 
                         AttributeDefinition attdef_Mod = new AttributeDefinition();
-                        Attribute_Add attr_Mod = new Attribute_Add(attdef_Mod, 2.0, "MODEL", Manufacturer + " " + Model,
+                        AttributeAdd attr_Mod = new AttributeAdd(attdef_Mod, 2.0, "MODEL", Manufacturer + " " + Model,
                             "Comment", new Point3d(0, -height - 11, 0), true, btr, tr, acBlkRef);
 
                         //HARD options GENERATOR
                         for (int i = 0; i < HardOptions.Count(); i++)
                         {
                             AttributeDefinition attdef_ho = new AttributeDefinition();
-                            Attribute_Add attr_ho = new Attribute_Add(attdef_ho, 2.0, "HARD OPTION " + (i + 1), HardOptions.ElementAt(i),
+                            AttributeAdd attr_ho = new AttributeAdd(attdef_ho, 2.0, "HARD OPTION " + (i + 1), HardOptions.ElementAt(i),
                                 "Comment", new Point3d(0, -height - 11, 0), true, btr, tr, acBlkRef);
                           
                         }
@@ -155,18 +149,18 @@ namespace ChangeFilters
                         for (int i = 0; i < SoftOptions.Count(); i++)
                         {
                             AttributeDefinition attdef_so = new AttributeDefinition();
-                            Attribute_Add attr_so = new Attribute_Add(attdef_so, 2.0, "OPTION " + (i + 1), SoftOptions.ElementAt(i),
+                            AttributeAdd attr_so = new AttributeAdd(attdef_so, 2.0, "OPTION " + (i + 1), SoftOptions.ElementAt(i),
                                 "Comment", new Point3d(0, -height - 11, 0), true, btr, tr, acBlkRef);
                           
                         }
                         AttributeDefinition attdef_power = new AttributeDefinition();
                         // Placed at -height + 2.5, which is 0.5 above the bottom border line, so
                         // it sits just inside the frame.
-                        Attribute_Add attr_Power = new Attribute_Add(attdef_power, 2.0, "POWER", Power,
+                        AttributeAdd attr_Power = new AttributeAdd(attdef_power, 2.0, "POWER", Power,
                             "Comment", new Point3d(0, -height + 2.5, 0), false, btr, tr, acBlkRef);
 
                         AttributeDefinition attdef_user = new AttributeDefinition();
-                        Attribute_Add attr_User = new Attribute_Add(attdef_user, 2.0, "USER", User,
+                        AttributeAdd attr_User = new AttributeAdd(attdef_user, 2.0, "USER", User,
                             "Comment", new Point3d(0, -height + 2.5, 0), true, btr, tr, acBlkRef);
                     }
 
