@@ -14,11 +14,10 @@ namespace CreateTerm
             Point3d position, Boolean Invisible, BlockTableRecord btr, Transaction tr, BlockReference insert)
         {
             comm.Tag = Tag;
-            Point3d alignmentPoint = position;
             // With a non-left horizontal mode, AutoCAD places the text by AlignmentPoint, so
             // setting Position here would have no effect.
             comm.HorizontalMode = TextHorizontalMode.TextCenter;
-            comm.AlignmentPoint = alignmentPoint;
+            comm.AlignmentPoint = position;
             comm.TextString = textString;
             comm.Invisible = Invisible;
             comm.LockPositionInBlock = true;

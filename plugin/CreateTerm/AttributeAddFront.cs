@@ -13,11 +13,10 @@ namespace CreateTerm
         {
             comm.Tag = Tag;
             comm.Layer = Layer;
-            Point3d alignmentPoint = position;
             // Right alignment anchors the text's end at AlignmentPoint, so the text grows leftward
             // from it.
             comm.HorizontalMode = TextHorizontalMode.TextRight;
-            comm.AlignmentPoint = alignmentPoint;
+            comm.AlignmentPoint = position;
             comm.TextString = textString;
             comm.Invisible = Invisible;
             comm.LockPositionInBlock = true;

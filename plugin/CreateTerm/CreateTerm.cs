@@ -97,7 +97,7 @@ namespace CreateTerm
                 string NameOfBlock = (PatchName + "_1");
                 // This fixed value is passed as the width to the drawing helpers. It sets the
                 // horizontal geometry, not the form's rack width.
-                double RackHeightInRU = 14;
+                double BlockWidth = 14;
                 String DepthOfPanel = form.getDepthOfPanel();
 
                 Transaction trans =
@@ -143,7 +143,7 @@ namespace CreateTerm
                     DBObjectCollection ents = new DBObjectCollection();
                     // The first connection type always produces this first block. The remaining
                     // types get their own blocks in the loop further down.
-                    OneConnector(PatchName, RackHeightInRU, ents);
+                    OneConnector(PatchName, BlockWidth, ents);
                     foreach (Entity e in ents)
                     {
                         btrAdd.AppendEntity(e);
@@ -160,10 +160,9 @@ namespace CreateTerm
                     // that the later rows are inserted at the same point; a cancel adds no rows.
                     PromptResult jigRes = jig.DragMe(btrAdd.ObjectId, out BasePoint);
                     Position = BasePoint;
-                    string convertDescription1 = "";
                     string value1 = "";
                     //look up TermName to get unit description
-                    convertDescription1 = findTermDescription(PatchName, value1);
+                    string convertDescription1 = findTermDescription(PatchName, value1);
                     string fullDescription = "";
                     
                     //combine all description with 
@@ -209,12 +208,12 @@ namespace CreateTerm
                         {
                             AttributeDefinition attDefinition3 = new AttributeDefinition();
                             // Types.ElementAt(0) throws if no connection type was selected.
-                            AttributeAddFront newATT3 = new AttributeAddFront(attDefinition3, 1.5, "TYPE", Types.ElementAt(0), "TermConn", new Point3d((-RackHeightInRU / 2) - 1.7, -4, 0), false, btrAdd, trans, br);
+                            AttributeAddFront newATT3 = new AttributeAddFront(attDefinition3, 1.5, "TYPE", Types.ElementAt(0), "TermConn", new Point3d((-BlockWidth / 2) - 1.7, -4, 0), false, btrAdd, trans, br);
                         }
                         else
                         {
                             AttributeDefinition attDefinition3 = new AttributeDefinition();
-                            AttributeAddRear newATT3 = new AttributeAddRear(attDefinition3, 1.5, "TYPE", Types.ElementAt(0), "TermConn", new Point3d((RackHeightInRU / 2) + 0.2 - 0.8, -4, 0), false, btrAdd, trans, br);
+                            AttributeAddRear newATT3 = new AttributeAddRear(attDefinition3, 1.5, "TYPE", Types.ElementAt(0), "TermConn", new Point3d((BlockWidth / 2) + 0.2 - 0.8, -4, 0), false, btrAdd, trans, br);
                         }
                         //FIFTH attribute - TERM HEIGHT
                         AttributeDefinition attDefinition5 = new AttributeDefinition();
@@ -274,7 +273,7 @@ namespace CreateTerm
                         DBObjectCollection ents2 = new DBObjectCollection();
                         // The vertical offset is -4*i. The number label works out to i +
                         // StartNumber, so numbering continues from the first row.
-                        MultipleConnector(PatchName, RackHeightInRU, ents2, -4*(i), ((i) + StartNumber - 1));
+                        MultipleConnector(PatchName, BlockWidth, ents2, -4*(i), ((i) + StartNumber - 1));
                         foreach (Entity e in ents2)
                         {
                             btrAdd2.AppendEntity(e);
@@ -301,12 +300,12 @@ namespace CreateTerm
                         if (Direction.Equals("F"))
                         {
                             AttributeDefinition attDefinition3 = new AttributeDefinition();
-                            AttributeAddFront newATT3 = new AttributeAddFront(attDefinition3, 1.5, "TYPE", Types.ElementAt(i), "TermConn", new Point3d((-RackHeightInRU / 2) - 1.7, (-4 * (i)) - 4, 0), false, btrAdd2, trans, br2);
+                            AttributeAddFront newATT3 = new AttributeAddFront(attDefinition3, 1.5, "TYPE", Types.ElementAt(i), "TermConn", new Point3d((-BlockWidth / 2) - 1.7, (-4 * (i)) - 4, 0), false, btrAdd2, trans, br2);
                         }
                         else
                         {
                             AttributeDefinition attDefinition3 = new AttributeDefinition();
-                            AttributeAddRear newATT3 = new AttributeAddRear(attDefinition3, 1.5, "TYPE", Types.ElementAt(i), "TermConn", new Point3d((RackHeightInRU / 2) + 0.2 - 0.8, (-4 * (i)) - 4, 0), false, btrAdd2, trans, br2);
+                            AttributeAddRear newATT3 = new AttributeAddRear(attDefinition3, 1.5, "TYPE", Types.ElementAt(i), "TermConn", new Point3d((BlockWidth / 2) + 0.2 - 0.8, (-4 * (i)) - 4, 0), false, btrAdd2, trans, br2);
                         }
                             
                             //FIFTH attribute - TERM HEIGHT
@@ -338,7 +337,7 @@ namespace CreateTerm
 
         /// <summary>
         /// Draws the first terminal row at the block origin. The RackWidth parameter receives
-        /// RackHeightInRU (14), so the horizontal extent is -8..6 after the constant -1 shift
+        /// BlockWidth (14), so the horizontal extent is -8..6 after the constant -1 shift
         /// applied to every x.
         /// </summary>
         private DBObjectCollection OneConnector(string NameOfPatch, double RackWidth, DBObjectCollection ents)
@@ -767,7 +766,7 @@ namespace CreateTerm
         /// <summary>
         /// Returns the FULL DESCRIPTION of the last matching TERMNAME reference that has a
         /// non-empty description, with the trailing comma removed. It returns "" when nothing
-        /// matches. The UnitDescription argument is only passed through to setDescription.
+        /// matches. The UnitDescription argument is only passed through to getDescription.
         /// </summary>
         private String findTermDescription(String BlockName, String UnitDescription)
         {
@@ -807,11 +806,11 @@ namespace CreateTerm
                                         if (attRef.TextString.Equals(BlockName))
                                         {
                                             BRforLocation = block;
-                                            // setDescription is called twice for each match, once
+                                            // getDescription is called twice for each match, once
                                             // to test the value and once to read it.
-                                            if (!setDescription(BRforLocation, acTrans, UnitDescription).Equals(""))
+                                            if (!getDescription(BRforLocation, acTrans, UnitDescription).Equals(""))
                                             { 
-                                                returnvalue = setDescription(BRforLocation, acTrans, UnitDescription) + ",";
+                                                returnvalue = getDescription(BRforLocation, acTrans, UnitDescription) + ",";
                                             }
                                         }
                                     }
@@ -837,7 +836,7 @@ namespace CreateTerm
         /// Returns the FULL DESCRIPTION text of the reference, or "" if there is none. If the tag
         /// occurs more than once, the last one wins.
         /// </summary>
-        private string setDescription(BlockReference BRforLocation, Transaction trans, string Unit)
+        private string getDescription(BlockReference BRforLocation, Transaction trans, string Unit)
         {
             string returnValue = "";
             AttributeCollection attCol = BRforLocation.AttributeCollection;

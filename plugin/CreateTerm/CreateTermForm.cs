@@ -86,8 +86,7 @@ namespace CreateTerm
 
         public string getPatchName()
         {
-            string NameOfPanel_TextBox_TEXT = NameOfPanel_TextBox.Text.ToString(); //GET THE TEXT OF NAME FROM USER INPUT
-            return NameOfPanel_TextBox_TEXT;
+            return NameOfPanel_TextBox.Text; //GET THE TEXT OF NAME FROM USER INPUT
         }
 
         /// <summary>
@@ -96,8 +95,7 @@ namespace CreateTerm
         /// </summary>
         public int getStartNumber()
         {
-            int StartNumber_TextBox_TEXT = Convert.ToInt32(StartNumber_TextBox.Text); //THIS IS THE START NUMBER
-            return StartNumber_TextBox_TEXT;
+            return Convert.ToInt32(StartNumber_TextBox.Text); //THIS IS THE START NUMBER
         }
 
         private void CreateBTN(object sender, EventArgs e)
@@ -183,8 +181,7 @@ namespace CreateTerm
         /// </summary>
         public int getUnits() //number of Units is how many panels
         {
-            int NumberOfUnits_TextBox_TEXT = Convert.ToInt32(NumberOfUnits_TextBox.Text);
-            return NumberOfUnits_TextBox_TEXT;
+            return Convert.ToInt32(NumberOfUnits_TextBox.Text);
         }
 
         /// <summary>
