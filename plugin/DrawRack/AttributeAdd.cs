@@ -15,9 +15,8 @@ namespace DrawRack
         {
             comm.Tag = Tag;
             comm.Layer = Layer;
-            Point3d compos = position; 
             comm.HorizontalMode = TextHorizontalMode.TextCenter;
-            comm.AlignmentPoint = compos;// позиция атрибута  
+            comm.AlignmentPoint = position;// позиция атрибута  
             comm.TextString = textString;
             comm.Invisible = Invisible;
             comm.LockPositionInBlock = true;

@@ -91,32 +91,32 @@ namespace DrawRack
             // that one unit is always chosen.
             InitializeComponent();
             Front.Enabled = false;
-            Side.Enabled = false; ;
-            Rear.Enabled = false; ;
+            Side.Enabled = false;
+            Rear.Enabled = false;
             mm_RBTN.Checked = true;
         }
         #endregion
 
-        #region mmToInches
+        #region inchesToMm
         /// <summary>
         /// Returns the depth as millimetre text in both units, because callers divide it by 10 to
         /// get centimetres.
         /// </summary>
-        private string mmToInches()
+        private string inchesToMm()
         {
-            string RackDepth_Inch = "";
+            string RackDepth_mm = "";
             if (inches_RBTN.Checked == true)
             {
-                // Multiplies by 25.4, so the number typed in inches becomes millimetres despite
-                // the method name; 30 in gives 762.0. The view buttons stay disabled while the
-                // text does not parse as a number.
-                RackDepth_Inch = (Math.Round(Convert.ToDouble(RackDepth_Textbox.Text) * 25.4, 1)).ToString();
+                // Multiplies by 25.4, so the number typed in inches becomes millimetres; 30 in
+                // gives 762.0. The view buttons stay disabled while the text does not parse as a
+                // number.
+                RackDepth_mm = (Math.Round(Convert.ToDouble(RackDepth_Textbox.Text) * 25.4, 1)).ToString();
             }
             else
             {
-                RackDepth_Inch = RackDepth_Textbox.Text;
+                RackDepth_mm = RackDepth_Textbox.Text;
             }
-            return RackDepth_Inch;
+            return RackDepth_mm;
         }
 
         #endregion
@@ -386,11 +386,11 @@ namespace DrawRack
             double Quantity_Textbox2 = Convert.ToDouble(Quantity_Textbox.Text);
             string RackDepth_Textbox2 = RackDepth_Textbox.Text;
 
-            string RackDepth_Inch = mmToInches();
+            string RackDepth_mm = inchesToMm();
 
             // Depth in drawing units is millimetres over ten, rounded to a whole number: 600 mm
             // gives 60, and 30 in gives 762.0 mm, which gives 76.
-            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_Inch) / 10);
+            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_mm) / 10);
 
             if (FullRack_Radio.Checked == true)
             {
@@ -458,9 +458,9 @@ namespace DrawRack
             double Quantity_Textbox2 = Convert.ToDouble(Quantity_Textbox.Text);
             string RackDepth_Textbox2 = RackDepth_Textbox.Text;
 
-            string RackDepth_Inch = mmToInches();
+            string RackDepth_mm = inchesToMm();
 
-            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_Inch) / 10);
+            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_mm) / 10);
             if (FullRack_Radio.Checked == true)
             {
                 RackWidth = 48.3;
@@ -514,9 +514,9 @@ namespace DrawRack
             double Quantity_Textbox2 = Convert.ToDouble(Quantity_Textbox.Text);
             string RackDepth_Textbox2 = RackDepth_Textbox.Text;
 
-            string RackDepth_Inch = mmToInches();
+            string RackDepth_mm = inchesToMm();
 
-            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_Inch) / 10);
+            double Rack_Depth = Math.Round(Convert.ToDouble(RackDepth_mm) / 10);
             // The side view is as wide as the rack is deep, so the 19/10-inch width choice plays
             // no part here.
             double Rack_Width = Rack_Depth;
