@@ -13,7 +13,7 @@ using System.Diagnostics.CodeAnalysis;
 using Autodesk.AutoCAD.Internal;
 using System.Drawing;
 using Color = Autodesk.AutoCAD.Colors.Color;
-using Form1 = ChangeFilters.Change_Filters;
+using ChangeFilters;
 
 namespace GetRackInfoFinal
 {
@@ -31,7 +31,7 @@ namespace GetRackInfoFinal
         public void SelectBlock()
         {
 
-            Form1 f = new Form1();
+            Change_Filters f = new Change_Filters();
             // Show is modeless, so the command returns at once while the window stays open, and
             // each run of the command opens another window.
             f.Show();

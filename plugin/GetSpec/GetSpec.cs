@@ -1335,10 +1335,10 @@ namespace GetSpec
                     if (attRef.Tag.Contains("USER")) { User = attRef.TextString; }
 
                     // для Term panel - DEPTH
-                    if (attRef.Tag.Equals("TERMDEPTH")) { string Depth = attRef.TextString; DepthOfPanel = Depth; }
+                    if (attRef.Tag.Equals("TERMDEPTH")) { DepthOfPanel = attRef.TextString; }
 
                     // для Patch panel - DEPTH
-                    if (attRef.Tag.Equals("PATCHDEPTH")) { string Depth = attRef.TextString; DepthOfPanel = Depth; }
+                    if (attRef.Tag.Equals("PATCHDEPTH")) { DepthOfPanel = attRef.TextString; }
 
                 }
                 t_x_robot.Commit();
