@@ -167,38 +167,38 @@ namespace CreatePatch
                         BRef1.BlockUnit = UnitsValue.Millimeters;
                         ReserveTrans.AddNewlyCreatedDBObject(BRef1, true);
 
-                        AttributeDefinition OctaveAttDefinition1 = new AttributeDefinition();
-                        AttributeAdd attribute1 = new AttributeAdd(OctaveAttDefinition1, 1.8, "PATCHNAME", NameOfPatch, "PatchName", new Point3d(-1, -1.8, 0), false,
+                        AttributeDefinition attDefinition1 = new AttributeDefinition();
+                        AttributeAdd attribute1 = new AttributeAdd(attDefinition1, 1.8, "PATCHNAME", NameOfPatch, "PatchName", new Point3d(-1, -1.8, 0), false,
                                                 FirstSymbol, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition2 = new AttributeDefinition();
-                        AttributeAdd attribute2 = new AttributeAdd(OctaveAttDefinition2, 1.8, "LOCATION", "", "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeDefinition attDefinition2 = new AttributeDefinition();
+                        AttributeAdd attribute2 = new AttributeAdd(attDefinition2, 1.8, "LOCATION", "", "PatchName", new Point3d(-1, -1.8, 0), true,
                                                 FirstSymbol, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition3 = new AttributeDefinition();
-                        AttributeAdd attribute3 = new AttributeAdd(OctaveAttDefinition3, 1.8, "QUANTITY", Quantity.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeDefinition attDefinition3 = new AttributeDefinition();
+                        AttributeAdd attribute3 = new AttributeAdd(attDefinition3, 1.8, "QUANTITY", Quantity.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
                                                 FirstSymbol, ReserveTrans, BRef1);
 
                         // Any Direction other than "F" uses the rear TYPE placement. The connector
                         // builders, by contrast, draw the A/B letters only for "F" or "R".
                         if (Direction.Equals("F"))
                         {
-                            AttributeDefinition OctaveAttDefinition4 = new AttributeDefinition();
-                            AttributeAddFront attribute4 = new AttributeAddFront(OctaveAttDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(-BlockWidth / 2 - 1.7, -4, 0), false,
+                            AttributeDefinition attDefinition4 = new AttributeDefinition();
+                            AttributeAddFront attribute4 = new AttributeAddFront(attDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(-BlockWidth / 2 - 1.7, -4, 0), false,
                                                         FirstSymbol, ReserveTrans, BRef1);
                         }
                         else
                         {
-                            AttributeDefinition OctaveAttDefinition4 = new AttributeDefinition();
-                            AttributeAddRear attribute4 = new AttributeAddRear(OctaveAttDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(BlockWidth / 2 + 0.2 - 0.8, -4, 0), false,
+                            AttributeDefinition attDefinition4 = new AttributeDefinition();
+                            AttributeAddRear attribute4 = new AttributeAddRear(attDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(BlockWidth / 2 + 0.2 - 0.8, -4, 0), false,
                                                         FirstSymbol, ReserveTrans, BRef1);
                         }
-                        AttributeDefinition OctaveAttDefinition5 = new AttributeDefinition();
-                        AttributeAdd attribute5 = new AttributeAdd(OctaveAttDefinition5, 1.8, "PATCHHEIGHT", Units.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeDefinition attDefinition5 = new AttributeDefinition();
+                        AttributeAdd attribute5 = new AttributeAdd(attDefinition5, 1.8, "PATCHHEIGHT", Units.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
                                                 FirstSymbol, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition6 = new AttributeDefinition();
-                        AttributeAdd attribute6 = new AttributeAdd(OctaveAttDefinition6, 1.8, "PATCHWIDTH", RackWidth.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeDefinition attDefinition6 = new AttributeDefinition();
+                        AttributeAdd attribute6 = new AttributeAdd(attDefinition6, 1.8, "PATCHWIDTH", RackWidth.ToString(), "PatchName", new Point3d(-1, -1.8, 0), true,
                                                 FirstSymbol, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition7 = new AttributeDefinition();
-                        AttributeAdd attribute7 = new AttributeAdd(OctaveAttDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(-1, -1.8, 0), true,
+                        AttributeDefinition attDefinition7 = new AttributeDefinition();
+                        AttributeAdd attribute7 = new AttributeAdd(attDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(-1, -1.8, 0), true,
                                                 FirstSymbol, ReserveTrans, BRef1);
                     }
                     // Panels after the first start at z = 1, so Quantity of 1 or less draws only
@@ -266,36 +266,36 @@ namespace CreatePatch
                         BRef1.BlockUnit = UnitsValue.Millimeters;
                         ReserveTrans.AddNewlyCreatedDBObject(BRef1, true);
 
-                        AttributeDefinition OctaveAttDefinition1 = new AttributeDefinition();
-                        AttributeAdd attribute1 = new AttributeAdd(OctaveAttDefinition1, 1.8, "PATCHNAME", NameOfPatch, "PatchName", new Point3d(-1, -z * 4 - 1.8, 0), false,
+                        AttributeDefinition attDefinition1 = new AttributeDefinition();
+                        AttributeAdd attribute1 = new AttributeAdd(attDefinition1, 1.8, "PATCHNAME", NameOfPatch, "PatchName", new Point3d(-1, -z * 4 - 1.8, 0), false,
                                                 FirstSymbol1, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition2 = new AttributeDefinition();
-                        AttributeAdd attribute2 = new AttributeAdd(OctaveAttDefinition2, 1.8, "LOCATION", "", "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
+                        AttributeDefinition attDefinition2 = new AttributeDefinition();
+                        AttributeAdd attribute2 = new AttributeAdd(attDefinition2, 1.8, "LOCATION", "", "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition3 = new AttributeDefinition();
-                        AttributeAdd attribute3 = new AttributeAdd(OctaveAttDefinition3, 1.8, "QUANTITY", Quantity.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
+                        AttributeDefinition attDefinition3 = new AttributeDefinition();
+                        AttributeAdd attribute3 = new AttributeAdd(attDefinition3, 1.8, "QUANTITY", Quantity.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
 
                         if (Direction.Equals("F"))
                         {
-                            AttributeDefinition OctaveAttDefinition4 = new AttributeDefinition();
-                            AttributeAddFront attribute4 = new AttributeAddFront(OctaveAttDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(-BlockWidth / 2 - 1.7, -z * 4 - 4, 0), false,
+                            AttributeDefinition attDefinition4 = new AttributeDefinition();
+                            AttributeAddFront attribute4 = new AttributeAddFront(attDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(-BlockWidth / 2 - 1.7, -z * 4 - 4, 0), false,
                                                         FirstSymbol1, ReserveTrans, BRef1);
                         }
                         else
                         {
-                            AttributeDefinition OctaveAttDefinition4 = new AttributeDefinition();
-                            AttributeAddRear attribute4 = new AttributeAddRear(OctaveAttDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(BlockWidth / 2 + 0.2 - 0.8, -z * 4 - 4, 0), false,
+                            AttributeDefinition attDefinition4 = new AttributeDefinition();
+                            AttributeAddRear attribute4 = new AttributeAddRear(attDefinition4, 1.5, "TYPE", Type, "PatchConn", new Point3d(BlockWidth / 2 + 0.2 - 0.8, -z * 4 - 4, 0), false,
                                                         FirstSymbol1, ReserveTrans, BRef1);
                         }
-                        AttributeDefinition OctaveAttDefinition5 = new AttributeDefinition();
-                        AttributeAdd attribute5 = new AttributeAdd(OctaveAttDefinition5, 1.8, "PATCHHEIGHT", Units.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
+                        AttributeDefinition attDefinition5 = new AttributeDefinition();
+                        AttributeAdd attribute5 = new AttributeAdd(attDefinition5, 1.8, "PATCHHEIGHT", Units.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition6 = new AttributeDefinition();
-                        AttributeAdd attribute6 = new AttributeAdd(OctaveAttDefinition6, 1.8, "PATCHWIDTH", RackWidth.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
+                        AttributeDefinition attDefinition6 = new AttributeDefinition();
+                        AttributeAdd attribute6 = new AttributeAdd(attDefinition6, 1.8, "PATCHWIDTH", RackWidth.ToString(), "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
-                        AttributeDefinition OctaveAttDefinition7 = new AttributeDefinition();
-                        AttributeAdd attribute7 = new AttributeAdd(OctaveAttDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
+                        AttributeDefinition attDefinition7 = new AttributeDefinition();
+                        AttributeAdd attribute7 = new AttributeAdd(attDefinition7, 1.8, "PATCHDEPTH", PatchDepth, "PatchName", new Point3d(0, -z * 4 - 2, 0), true,
                                                 FirstSymbol1, ReserveTrans, BRef1);
                     }
 
