@@ -17,7 +17,7 @@ using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using System.Net;
 using System.Net.Sockets;
-using Attribute_Add = CreateTerm.AttributeAdd;
+using CreateTerm;
 using Error = CreateTerm.ErrorInformation;
 using EnterSerial = ChangeFilters.EnterSerial;
 using System.Windows;
@@ -159,18 +159,18 @@ namespace FillRack
                 if (TypeOfDevice.Equals("Device"))
                 {
                     string[] list = FullModel.Split(' ');
-                    string Width1 = list[0];
-                    string Width2 = "";
+                    string Manufacturer = list[0];
+                    string Model = "";
                     for (int i = 1; i < list.Count(); i++)
                     {
-                        Width2 += list[i];
-                        if (i != list.Count() - 1) Width2 += " ";
+                        Model += list[i];
+                        if (i != list.Count() - 1) Model += " ";
                     }
 
                     string Command = "SELECT Width || '?' || Height || '?' || Depth from Full_Table WHERE Manufacturer = @Manufacturer AND Model = @Model AND User = @User";
-                    string inf = getInfoSQLite(Width1, Command,
-                        new SQLiteParameter("@Manufacturer", Width1),
-                        new SQLiteParameter("@Model", Width2),
+                    string inf = getInfoSQLite(Manufacturer, Command,
+                        new SQLiteParameter("@Manufacturer", Manufacturer),
+                        new SQLiteParameter("@Model", Model),
                         new SQLiteParameter("@User", User ?? ""));
                     if (inf.Equals(""))
                     {
@@ -265,8 +265,7 @@ namespace FillRack
                         string Temp = "";
                         do
                         {
-                            string Temp1 = RemoveSpecialCharacters(uniqueName);
-                            if (bt.Has(Temp1))
+                            if (bt.Has(RemoveSpecialCharacters(uniqueName)))
                             {
                                 string[] SignalName_undersocer = uniqueName.Split('_');
                                 int SignalNumber_undersocer = Convert.ToInt32(SignalName_undersocer[SignalName_undersocer.Count() - 1]);
@@ -278,8 +277,7 @@ namespace FillRack
                         }
                         while (bt.Has(RemoveSpecialCharacters(uniqueName)));
                         BlockTableRecord btr = new BlockTableRecord();
-                        string Temp2 = RemoveSpecialCharacters(Temp);
-                        btr.Name = Temp2;
+                        btr.Name = RemoveSpecialCharacters(Temp);
                         bt.UpgradeOpen();
                         Autodesk.AutoCAD.ApplicationServices.Core.Application.UpdateScreen();
                         ObjectId btrId = bt.Add(btr);
@@ -308,49 +306,49 @@ namespace FillRack
                         if (TypeOfDevice.Equals("Device"))
                         {
                             if (Width < 120) Height = 1.8;
-                            Attribute_Add atr1 = new Attribute_Add(new AttributeDefinition(), Height, "SYSNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
+                            AttributeAdd atr1 = new AttributeAdd(new AttributeDefinition(), Height, "SYSNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
                         }
 
                         if (TypeOfDevice.Equals("Patch"))
                         {
                             //RackDeviceSysname attributes
-                            Attribute_Add atr1 = new Attribute_Add(new AttributeDefinition(), 2.5, "PATCHNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
+                            AttributeAdd atr1 = new AttributeAdd(new AttributeDefinition(), 2.5, "PATCHNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
                             //RackDeviceProperties attributes
-                            Attribute_Add atr4 = new Attribute_Add(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr4 = new AttributeAdd(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
 
                         }
 
                         if (TypeOfDevice.Equals("Term"))
                         {
                             //RackDeviceSysname attributes
-                            Attribute_Add atr1 = new Attribute_Add(new AttributeDefinition(), 2.5, "TERMNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
+                            AttributeAdd atr1 = new AttributeAdd(new AttributeDefinition(), 2.5, "TERMNAME", Sysname, "RackDeviceSysname", insertionPoint, AutomatedScale, btr, trans2, br);
                             //RackDeviceProperties attributes
-                            Attribute_Add atr4 = new Attribute_Add(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr4 = new AttributeAdd(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
 
                         }
                         if (TypeOfDevice.Equals("Device"))
                         {
                             //RackDeviceProperties attributes
-                            Attribute_Add atr2 = new Attribute_Add(new AttributeDefinition(), 2.5, "MODEL", FullModel, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr4 = new Attribute_Add(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr5 = new Attribute_Add(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr6 = new Attribute_Add(new AttributeDefinition(), 2.5, "IP", Ip_Address, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr7 = new Attribute_Add(new AttributeDefinition(), 2.5, "USER", User, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr9 = new Attribute_Add(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr2 = new AttributeAdd(new AttributeDefinition(), 2.5, "MODEL", FullModel, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr4 = new AttributeAdd(new AttributeDefinition(), 2.5, "LOCATION", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr5 = new AttributeAdd(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr6 = new AttributeAdd(new AttributeDefinition(), 2.5, "IP", Ip_Address, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr7 = new AttributeAdd(new AttributeDefinition(), 2.5, "USER", User, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr9 = new AttributeAdd(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
                         }
                         if (TypeOfDevice.Equals("Patch"))
                         {
-                            Attribute_Add atr5 = new Attribute_Add(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr8 = new Attribute_Add(new AttributeDefinition(), 2.5, "PATCHWIDTH", Width.ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr7 = new Attribute_Add(new AttributeDefinition(), 2.5, "PATCHHEIGHT", (Heigth / 44).ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr9 = new Attribute_Add(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr5 = new AttributeAdd(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr8 = new AttributeAdd(new AttributeDefinition(), 2.5, "PATCHWIDTH", Width.ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr7 = new AttributeAdd(new AttributeDefinition(), 2.5, "PATCHHEIGHT", (Heigth / 44).ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr9 = new AttributeAdd(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
                         }
                         if (TypeOfDevice.Equals("Term"))
                         {
-                            Attribute_Add atr5 = new Attribute_Add(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr8 = new Attribute_Add(new AttributeDefinition(), 2.5, "TERMWIDTH", Width.ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr7 = new Attribute_Add(new AttributeDefinition(), 2.5, "TERMHEIGHT", (Heigth / 44).ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
-                            Attribute_Add atr9 = new Attribute_Add(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr5 = new AttributeAdd(new AttributeDefinition(), 2.5, "RACK", "", "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr8 = new AttributeAdd(new AttributeDefinition(), 2.5, "TERMWIDTH", Width.ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr7 = new AttributeAdd(new AttributeDefinition(), 2.5, "TERMHEIGHT", (Heigth / 44).ToString(), "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
+                            AttributeAdd atr9 = new AttributeAdd(new AttributeDefinition(), 2.5, "POWER", Power, "RackDeviceProperties", insertionPoint, true, btr, trans2, br);
                         }
 
                         trans2.Commit();
@@ -409,7 +407,7 @@ namespace FillRack
                 AttributeCollection attRef = br.AttributeCollection;
                 foreach (ObjectId attObjId in attRef)
                 {
-                    AttributeReference attTest = (AttributeReference)attObjId.GetObject(OpenMode.ForRead) as AttributeReference;
+                    AttributeReference attTest = (AttributeReference)attObjId.GetObject(OpenMode.ForRead);
 
 
                     if (attTest.Tag.Equals("SYSNAME") || attTest.Tag.Equals("PATCHNAME") || attTest.Tag.Equals("TERMNAME"))
@@ -664,39 +662,39 @@ namespace FillRack
         private DBObjectCollection DeviceBlock(int units, string Sum)
         {
             double a = 0.0454;
-            double applicationCurrentVersion = -(SizeOfRack - units - Cycle_Change) * 4.4;
+            double offsetY = -(SizeOfRack - units - Cycle_Change) * 4.4;
             DBObjectCollection col = new DBObjectCollection();
-            double QWE;
-            if (SizeOfRack >= 10) QWE = 0;
-            else QWE = -1.5539;
+            double offsetX;
+            if (SizeOfRack >= 10) offsetX = 0;
+            else offsetX = -1.5539;
             if (Sum.Equals("SR") || Sum.Equals("R"))
             {
-                Line line1 = new Line(new Point3d(MaxX + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MaxX - Width / 10 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0));
+                Line line1 = new Line(new Point3d(MaxX + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MaxX - Width / 10 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0));
                 line1.Layer = "RackDeviceBorder";
                 col.Add(line1);
-                Line line2 = new Line(new Point3d(MaxX + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0), new Point3d(MaxX - Width / 10 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line2 = new Line(new Point3d(MaxX + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0), new Point3d(MaxX - Width / 10 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line2.Layer = "RackDeviceBorder";
                 col.Add(line2);
-                Line line3 = new Line(new Point3d(MaxX + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MaxX + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line3 = new Line(new Point3d(MaxX + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MaxX + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line3.Layer = "RackDeviceBorder";
                 col.Add(line3);
-                Line line4 = new Line(new Point3d(MaxX - Width / 10 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MaxX - Width / 10 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line4 = new Line(new Point3d(MaxX - Width / 10 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MaxX - Width / 10 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line4.Layer = "RackDeviceBorder";
                 col.Add(line4);
                 return col;
             }
             else
             {
-                Line line1 = new Line(new Point3d(MinX + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0));
+                Line line1 = new Line(new Point3d(MinX + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0));
                 line1.Layer = "RackDeviceBorder";
                 col.Add(line1);
-                Line line2 = new Line(new Point3d(MinX + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line2 = new Line(new Point3d(MinX + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line2.Layer = "RackDeviceBorder";
                 col.Add(line2);
-                Line line3 = new Line(new Point3d(MinX + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MinX + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line3 = new Line(new Point3d(MinX + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MinX + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line3.Layer = "RackDeviceBorder";
                 col.Add(line3);
-                Line line4 = new Line(new Point3d(MinX + Width / 10 + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + applicationCurrentVersion - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + QWE, MaxY - 6.5143 - 4.4 + Heigth / 10 + applicationCurrentVersion - a, 0));
+                Line line4 = new Line(new Point3d(MinX + Width / 10 + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + offsetY - a, 0), new Point3d(MinX + Width / 10 + 5.1078 + offsetX, MaxY - 6.5143 - 4.4 + Heigth / 10 + offsetY - a, 0));
                 line4.Layer = "RackDeviceBorder";
                 col.Add(line4);
                 return col;
